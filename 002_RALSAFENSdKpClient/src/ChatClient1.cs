@@ -1,5 +1,4 @@
 using RALSAFEN.SdKp.Client.Library;
-using RALSAFEN.SdKp.Client.Library.Model;
 using Microsoft.AspNet.SignalR.Client;
 using System;
 using System.Configuration;

@@ -637,7 +637,7 @@ namespace RALSAFEN.SdKp.Client
             // Keys shorter than 4 characters send no request.
             if (string.IsNullOrEmpty(searchKey) || searchKey.Length < 4) return;
             var dic = new Dictionary<string, string>() { { "keyword", searchKey } };
-            var result = WebApi.Get<List<TitleInfoDto>>("http://cloud.e-fapiao.cc/YepCloud/company/title/sim?keyword=" + searchKey, null);
+            var result = WebApi.Get<List<TitleInfoDto>>(System.Configuration.ConfigurationManager.AppSettings["TitleSearchUrl"] + searchKey, null);
             this.panel_search.Visible = true;
             if (result == null || result.Count == 0)
             {

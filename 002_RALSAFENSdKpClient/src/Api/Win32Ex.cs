@@ -14,7 +14,6 @@ using FlaUI.Core.Definitions;
 using FlaUI.UIA3;
 using FlaUI.UIA3.Identifiers;
 
-using RALSAFEN.SdKp.Client.Enums;
 using RALSAFEN.SdKp.Client.Library;
 
 using mshtml;

@@ -64,4 +64,38 @@ namespace mshtml
         [DispId(1010)]
         IHTMLElementCollection forms { [return: MarshalAs(UnmanagedType.Interface)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] [DispId(1010)] get; }
     }
+    [ComImport, Guid("626FC520-A41E-11CF-A731-00A0C9082637"), TypeIdentifier]
+    public interface IHTMLDocument
+    {
+    }
+
+    /// <summary>
+    /// The form element's members that the fill path reads: its id, its parent and its inputs.
+    /// </summary>
+    [ComImport, Guid("3050F1F7-98B5-11CF-BB82-00AA00BDCE0B"), TypeIdentifier]
+    public interface HTMLFormElement
+    {
+        [DispId(-2147417110)]
+        string id { [return: MarshalAs(UnmanagedType.BStr)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] [DispId(-2147417110)] get; }
+        [DispId(-2147418104)]
+        IHTMLElement parentElement { [return: MarshalAs(UnmanagedType.Interface)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] [DispId(-2147418104)] get; }
+        [DispId(-2147417063)]
+        [return: MarshalAs(UnmanagedType.Interface)]
+        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        IHTMLElementCollection getElementsByTagName([In, MarshalAs(UnmanagedType.BStr)] string v);
+    }
+
+    [ComImport, Guid("3050F5D2-98B5-11CF-BB82-00AA00BDCE0B"), TypeIdentifier]
+    public interface HTMLInputElement
+    {
+        [DispId(-2147417110)]
+        string id { [return: MarshalAs(UnmanagedType.BStr)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] [DispId(-2147417110)] get; }
+        [DispId(-2147418112)]
+        string name { [return: MarshalAs(UnmanagedType.BStr)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] [DispId(-2147418112)] get; }
+        [DispId(-2147413011)]
+        string value { [return: MarshalAs(UnmanagedType.BStr)] [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] [DispId(-2147413011)] get; [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] [param: In] [param: MarshalAs(UnmanagedType.BStr)] [DispId(-2147413011)] set; }
+        [DispId(-2147416112)]
+        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+        void focus();
+    }
 }
