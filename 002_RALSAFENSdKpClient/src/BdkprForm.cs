@@ -214,7 +214,8 @@ namespace RALSAFEN.SdKp.Client
         private void BdkprForm_SizeChanged(object sender, EventArgs e)
         {
             // Any size change is undone by restoring the size captured in Shown, which keeps the
-            // window fixed.
+            // window fixed. Before the first show there is no size to keep yet.
+            if (initSize == Size.Empty) return;
             SetBounds(this.Location.X, this.Location.Y, initSize.Width, initSize.Height);
         }
         private void BdkprForm_ResizeBegin(object sender, EventArgs e)

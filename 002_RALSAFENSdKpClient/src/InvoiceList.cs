@@ -432,6 +432,8 @@ namespace RALSAFEN.SdKp.Client
         /// <param name="e"></param>
         private void InvoiceList_SizeChanged(object sender, EventArgs e)
         {
+            // Before the first show there is no size to keep yet.
+            if (this.initSize == Size.Empty) return;
             this.SetBounds(this.Location.X, this.Location.Y, this.initSize.Width, this.initSize.Height);
         }
         private void InvoiceList_ResizeBegin(object sender, EventArgs e)
