@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Configuration;
 
 namespace RALSAFEN.SdKp.Client.Library
 {
@@ -15,7 +14,7 @@ namespace RALSAFEN.SdKp.Client.Library
 
         public static string Get()
         {
-            return ConfigurationManager.AppSettings["bcode"] ?? string.Empty;
+            return BStores.Setting("bcode") ?? string.Empty;
         }
     }
 }

@@ -25,13 +25,13 @@ namespace RALSAFEN.SdKp.Client.Library
         /// </summary>
         public int Storeid()
         {
-            int.TryParse(ConfigurationManager.AppSettings["storeid"], out int storeid);
+            int.TryParse(Setting("storeid"), out int storeid);
             return storeid;
         }
 
         public string Skey()
         {
-            return ConfigurationManager.AppSettings["skey"] ?? string.Empty;
+            return Setting("skey") ?? string.Empty;
         }
 
         /// <summary>
@@ -129,17 +129,32 @@ namespace RALSAFEN.SdKp.Client.Library
             {
                 File.Copy(ConfigFile + ".bak", ConfigFile, true);
                 File.Delete(ConfigFile + ".bak");
-                ConfigurationManager.RefreshSection("appSettings");
             }
         }
 
+        /// <summary>
+        /// Reads one appSettings value from the program's config file as it is now, so values saved
+        /// while the program runs are seen at once.
+        /// </summary>
+        public static string Setting(string key)
+        {
+            var xml = new XmlDocument();
+            xml.Load(ConfigFile);
+            return (xml.SelectSingleNode($"/configuration/appSettings/add[@key='{key}']") as XmlElement)?.GetAttribute("value");
+        }
+
+        /// <summary>
+        /// Writes one appSettings value into the program's config file.
+        /// </summary>
         public static void SaveSetting(string key, string value)
         {
-            var config = ConfigurationManager.OpenMappedExeConfiguration(new ExeConfigurationFileMap { ExeConfigFilename = ConfigFile }, ConfigurationUserLevel.None);
-            config.AppSettings.Settings.Remove(key);
-            config.AppSettings.Settings.Add(key, value);
-            config.Save(ConfigurationSaveMode.Modified);
-            ConfigurationManager.RefreshSection("appSettings");
+            var xml = new XmlDocument();
+            xml.Load(ConfigFile);
+            var settings = xml.SelectSingleNode("/configuration/appSettings") ?? xml.DocumentElement.AppendChild(xml.CreateElement("appSettings"));
+            var add = (XmlElement)settings.SelectSingleNode($"add[@key='{key}']") ?? (XmlElement)settings.AppendChild(xml.CreateElement("add"));
+            add.SetAttribute("key", key);
+            add.SetAttribute("value", value);
+            xml.Save(ConfigFile);
         }
 
         private string Post(string path, params string[] fields)

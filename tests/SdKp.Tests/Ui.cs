@@ -1,0 +1,150 @@
+using RALSAFEN.SdKp.Client;
+using RALSAFEN.SdKp.Client.Library;
+using SdKp.StubServer;
+using System;
+using System.Collections.Concurrent;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+namespace SdKp.Tests
+{
+    /// <summary>
+    /// One UI thread for all tests, the stand-in server on the tests' own loopback port, and the
+    /// texts of every message box, which are closed as they open.
+    /// </summary>
+    public static class Ui
+    {
+        public static readonly StubServer.StubServer Server;
+        public static readonly ConcurrentQueue<string> Messages = new ConcurrentQueue<string>();
+        public static readonly Type ProgramType = typeof(IconForm).Assembly.GetType("RALSAFEN.SdKp.Client.Program");
+        public static readonly EventWaitHandle ProgramStarted;
+        private static Control invoker;
+        private static Thread thread;
+        private static readonly object _lock = new object();
+
+        static Ui()
+        {
+            Server = new StubServer.StubServer(new Uri(System.Configuration.ConfigurationManager.AppSettings["HttpServerUrl"]).Port, "1.0.0");
+            Server.Start();
+            // What Program.Main makes before the tray starts; a second start signals it.
+            ProgramStarted = new EventWaitHandle(false, EventResetMode.AutoReset);
+            ProgramType.GetField("ProgramStarted").SetValue(null, ProgramStarted);
+        }
+
+        private static void Ensure()
+        {
+            lock (_lock)
+            {
+                if (thread != null && thread.IsAlive) return;
+                var ready = new ManualResetEvent(false);
+                thread = new Thread(() =>
+                {
+                    invoker = new Control();
+                    invoker.CreateControl();
+                    var timer = new System.Windows.Forms.Timer { Interval = 100 };
+                    timer.Tick += (s, e) => CloseMessageBoxes();
+                    timer.Start();
+                    ready.Set();
+                    Application.Run();
+                }) { IsBackground = true };
+                thread.SetApartmentState(ApartmentState.STA);
+                thread.Start();
+                ready.WaitOne();
+            }
+        }
+
+        private static void CloseMessageBoxes()
+        {
+            foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+            {
+                if (form.GetType().Name == "MessageBoxForm" && form.Visible)
+                {
+                    Messages.Enqueue((string)Field(form, "msgbox_text"));
+                    form.Close();
+                }
+            }
+        }
+
+        public static T Run<T>(Func<T> func)
+        {
+            Ensure();
+            return (T)invoker.Invoke(func);
+        }
+
+        public static void Run(Action action)
+        {
+            Run(() => { action(); return 0; });
+        }
+
+        /// <summary>
+        /// Polls the condition on the UI thread until it holds or the time runs out.
+        /// </summary>
+        public static bool WaitFor(Func<bool> condition, int ms = 15000)
+        {
+            for (var end = DateTime.Now.AddMilliseconds(ms); DateTime.Now < end; Thread.Sleep(100))
+            {
+                if (Run(condition)) return true;
+            }
+            return false;
+        }
+
+        public static bool MessageShown(string part, int ms = 15000)
+        {
+            for (var end = DateTime.Now.AddMilliseconds(ms); DateTime.Now < end; Thread.Sleep(100))
+            {
+                if (Messages.Any(x => x != null && x.Contains(part))) return true;
+            }
+            return false;
+        }
+
+        public static object Field(object target, string name)
+        {
+            for (var type = target.GetType(); type != null; type = type.BaseType)
+            {
+                var field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                if (field != null) return field.GetValue(target);
+            }
+            throw new MissingFieldException(name);
+        }
+
+        public static object Call(object target, string name, params object[] args)
+        {
+            return target.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(target, args);
+        }
+
+        public static T Control<T>(Form form, string name) where T : Control
+        {
+            return (T)form.Controls.Find(name, true).First();
+        }
+
+        /// <summary>
+        /// A fresh registered store, kept in the config as registration keeps it.
+        /// </summary>
+        public static int Register(string bcode = "661234567890-0-11")
+        {
+            BStores.SaveSetting("storeid", "");
+            BStores.SaveSetting("bcode", "");
+            new BStores().Regist(new System.Collections.Generic.Dictionary<string, string>
+            {
+                { "name", "测试门店" }, { "taxpayerno", "91310000MA1K000009" }, { "bcode", bcode }
+            });
+            return new BStores().Storeid();
+        }
+
+        /// <summary>
+        /// The tray window of a registered store, started as Program starts it, once its store check
+        /// has opened the pending list.
+        /// </summary>
+        public static IconForm Tray()
+        {
+            Register();
+            var tray = Run(() => { var f = new IconForm(); f.Show(); return f; });
+            WaitFor(() => tray.form1.Visible && tray.form1.iconForm != null && (bool)Field(tray.form1, "chatClient1Connected"));
+            return tray;
+        }
+    }
+}
