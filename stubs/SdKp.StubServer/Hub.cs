@@ -13,7 +13,6 @@ using System.Linq;
 using System.Net;
 using System.Text;
 using System.Threading;
-using System.Web;
 
 namespace SdKp.StubServer
 {
@@ -68,7 +67,7 @@ namespace SdKp.StubServer
                 case "send":
                     string body;
                     using (var reader = new StreamReader(context.Request.InputStream, Encoding.UTF8)) body = reader.ReadToEnd();
-                    var call = JObject.Parse(HttpUtility.ParseQueryString(body, Encoding.UTF8)["data"]);
+                    var call = JObject.Parse(StubServer.ParseForm(body)["data"]);
                     if (string.Equals((string)call["M"], "sendTo", StringComparison.OrdinalIgnoreCase))
                         Route((JObject)call["A"][0]);
                     Json(context, new { I = (string)call["I"] });

@@ -15,7 +15,6 @@ using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
-using System.Web;
 
 namespace SdKp.StubServer
 {
@@ -34,7 +33,7 @@ namespace SdKp.StubServer
     public class StubServer
     {
         private readonly HttpListener listener = new HttpListener();
-        private readonly string version;
+        public string Version;
         private readonly object _lock = new object();
         public readonly Dictionary<int, Store> Stores = new Dictionary<int, Store>();
         public readonly List<Clerk> Clerks = new List<Clerk>();
@@ -46,7 +45,7 @@ namespace SdKp.StubServer
 
         public StubServer(int port, string version)
         {
-            this.version = version;
+            Version = version;
             BaseUrl = $"http://127.0.0.1:{port}/";
             listener.Prefixes.Add(BaseUrl);
             string dir = AppDomain.CurrentDomain.BaseDirectory;
@@ -90,7 +89,7 @@ namespace SdKp.StubServer
                 {
                     using (var reader = new StreamReader(req.InputStream, Encoding.UTF8))
                     {
-                        var body = HttpUtility.ParseQueryString(reader.ReadToEnd(), Encoding.UTF8);
+                        var body = ParseForm(reader.ReadToEnd());
                         body.Add(req.QueryString);
                         form = body;
                     }
@@ -117,6 +116,21 @@ namespace SdKp.StubServer
                 Console.WriteLine($"{path}: {ex.Message}");
                 try { context.Response.StatusCode = 500; context.Response.Close(); } catch { }
             }
+        }
+
+        /// <summary>
+        /// Form fields of a urlencoded body.
+        /// </summary>
+        public static NameValueCollection ParseForm(string body)
+        {
+            var form = new NameValueCollection();
+            foreach (string pair in body.Split(new[] { '&' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                string[] kv = pair.Split(new[] { '=' }, 2);
+                string Decode(string x) => Uri.UnescapeDataString(x.Replace('+', ' '));
+                form.Add(Decode(kv[0]), kv.Length > 1 ? Decode(kv[1]) : "");
+            }
+            return form;
         }
 
         public static void Write(HttpListenerContext context, byte[] data, string type)
@@ -252,7 +266,7 @@ namespace SdKp.StubServer
                         GmfMc = (string)b["title"], GmfDzdh = b["addr"] + " " + b["phone"], GmfYhzh = b["bank_type"] + " " + b["bank_no"], GmfNsrsbh = (string)b["tax_no"]
                     }).ToList();
                 case "update/update.xml":
-                    return $"<?xml version=\"1.0\" encoding=\"utf-8\"?><update><version>{version}</version></update>";
+                    return $"<?xml version=\"1.0\" encoding=\"utf-8\"?><update><version>{Version}</version></update>";
                 case "push":
                     using (var reader = new StreamReader(context.Request.InputStream, Encoding.UTF8))
                     {

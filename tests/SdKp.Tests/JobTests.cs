@@ -1,13 +1,35 @@
 using RALSAFEN.SdKp.Client;
+using RALSAFEN.SdKp.Client.Api;
 using RALSAFEN.SdKp.Client.Library;
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 
 namespace SdKp.Tests
 {
+    /// <summary>
+    /// One short test a job of shared/JOBS.md, through the client's windows as Program joins them,
+    /// against the stand-in server.
+    /// </summary>
     public class JobTests
     {
+        private static string ClientName(IconForm tray) => $"FEI-SdKp-Store-{tray.disc["storeid"]}-{tray.disc["code"]}";
+
+        private static string Fptt(string name, string taxNo, string mode = "0", string image = "", string values = "[]") =>
+            Newtonsoft.Json.JsonConvert.SerializeObject(new[] { image, name, taxNo, "地址", "电话", "银行", "账号", mode, values });
+
+        private static void Click(DataGridView grid, string text, int row)
+        {
+            var column = grid.Columns.OfType<DataGridViewButtonColumn>().First(x => x.Text == text);
+            Ui.Call(grid.FindForm(), "advancedDataGridView_main_CellContentClick", grid, new DataGridViewCellEventArgs(column.Index, row));
+        }
+
         [Fact]
         public void Job01_RegistrationRefusesBadInputThenRegistersAndOpensTheTray()
         {
@@ -29,8 +51,339 @@ namespace SdKp.Tests
 
             Assert.Equal("", Submit("测试门店", "661234567890-0-11"));
             Assert.Equal(stores + 1, Ui.Server.Stores.Count);
-            Assert.True(new BStores().Storeid() > 0);
+            Assert.Equal(Ui.Server.Stores[stores + 1].skey, new BStores().Skey());
             Assert.True(Ui.WaitFor(() => Application.OpenForms.OfType<IconForm>().Any() && !form.Visible));
+        }
+
+        [Fact]
+        public void Job02_TrayChecksTheStoreAndKeepsTheExpiryInForce()
+        {
+            var tray = Ui.Tray();
+            Assert.Equal(new[] { "661234567890", "0", "11" }, new[] { tray.disc["skpbh"], tray.disc["kpjh"], tray.disc["plx"] });
+            Assert.Equal("661234567890-0-11", BCode.Get());
+            string tip = Ui.Run(() => tray.getNotifyIconText());
+            Assert.Contains("使用时间已到期", tip);
+            Assert.DoesNotContain("已启动", tip);
+            Assert.True(Ui.Run(() => Ui.F<ToolStripMenuItem>(tray, "mi_vip_application").Available));
+            Assert.False(Ui.Run(() => Ui.F<ToolStripMenuItem>(tray, "mi_sc").Available));
+        }
+
+        [Fact]
+        public void Job03_LiveChannelAddsBuyersShowsNoticesAndSendsReceipts()
+        {
+            var tray = Ui.Tray();
+            Ui.Push(ClientName(tray), "fptt", Fptt("北京样本科技有限公司", "91110000MA2B000002"));
+            Assert.True(Ui.WaitFor(() => tray.form1.dataList.Values.Any(x => x[1] == "北京样本科技有限公司")));
+            Assert.Contains(Ui.Server.Hub.Routed, x => x.Contains($"{ClientName(tray)} -> buyer") && x.EndsWith("fptt: received"));
+
+            Ui.Push(ClientName(tray), "mbxx", "系统通知：明天维护");
+            Assert.True(Ui.MessageShown("系统通知：明天维护"));
+            Ui.Push(ClientName(tray), "mbxx_share", "分享成功");
+            Assert.True(Ui.MessageShown("到期"));
+        }
+
+        [Fact]
+        public void Job04_PendingListColumnsDeleteAndTheFillRefusedWhileExpired()
+        {
+            var tray = Ui.Tray();
+            var list = tray.form1;
+            var config = new { storeid = tray.disc["storeid"], phoneEnable = true };
+            new BStores().api.GetType();
+            WebApi.Post(WebApi.HttpServerUrl + "wxapi/setconfig", new Dictionary<string, string> { { "config", Newtonsoft.Json.JsonConvert.SerializeObject(config) } });
+            Ui.Run(() => list.Load_Config());
+            var grid = Ui.F<DataGridView>(list, "dataGridView_main");
+            Assert.True(Ui.Run(() => grid.Columns.Cast<DataGridViewColumn>().First(x => x.DataPropertyName == "Phone").Visible));
+
+            Ui.Push(ClientName(tray), "fptt", Fptt("上海示例商贸有限公司", "91310000MA1K000001", values: "[{\"Field\":\"Phone\",\"Value\":\"13800000000\"}]"));
+            Assert.True(Ui.WaitFor(() => list.dataTableInvoice.Rows.Count == 1));
+            Assert.Equal("13800000000", Ui.Run(() => list.dataTableInvoice.Rows[0]["Phone"]));
+
+            Ui.Run(() => Click(grid, "填充", 0));
+            Assert.True(Ui.MessageShown("使用时间已到期"));
+            Assert.Equal(1, Ui.Run(() => list.dataTableInvoice.Rows.Count));
+            Ui.Run(() => Click(grid, "删除", 0));
+            Assert.Equal(0, Ui.Run(() => list.dataTableInvoice.Rows.Count));
+            Assert.Empty(list.dataList);
+        }
+
+        [Fact]
+        public void Job05_FillThroughTheHelperToolWithFourQuotedValues()
+        {
+            // Behind the expiry check: Win32Ex.Send as the fill buttons call it.
+            Assert.False(Win32Ex.Send("甲", "1", "2", "3", "4", "5", out string err));
+            Assert.Equal("请启动【开票软件】到【开票界面】", err);
+
+            string folder = Path.Combine(Directory.GetCurrentDirectory(), "files");
+            Directory.CreateDirectory(folder);
+            string helper = Path.Combine(folder, "tianchong.exe");
+            File.WriteAllText(helper, "#!/bin/sh\nfor a in \"$@\"; do echo \"$a\"; done > \"$(dirname \"$0\")/args.txt\"\n");
+            string fake = Path.Combine(Path.GetTempPath(), "newskkp");
+            File.Copy("/bin/sleep", fake, true);
+            Process.Start("chmod", $"+x \"{helper}\" \"{fake}\"").WaitForExit();
+            File.Delete(Path.Combine(folder, "args.txt"));
+            using (var kp = Process.Start(fake, "30"))
+            {
+                try
+                {
+                    Assert.True(Win32Ex.Send("某\"公司", "9131", "上海", "021", "银行", "622\\", out err), err);
+                    Assert.True(Ui.WaitFor(() => File.Exists(Path.Combine(folder, "args.txt")), 5000));
+                    Assert.Equal(new[] { "某\"公司", "9131", "上海021", "银行622\\" }, File.ReadAllLines(Path.Combine(folder, "args.txt")));
+                }
+                finally
+                {
+                    kp.Kill();
+                }
+            }
+        }
+
+        [Fact]
+        public void Job06_ScannerTextBecomesARowAndCodesAreLookedUp()
+        {
+            var list = Ui.Tray().form1;
+            Ui.Run(() =>
+            {
+                Ui.F<CheckBox>(list, "CB_UseScanner").Checked = true;
+                Ui.F<TextBox>(list, "TXT_Scanner").Text = "广州测试公司\t91440100MA5C000003\t广州 020\t银行 6222";
+            });
+            Assert.True(Ui.WaitFor(() => list.dataList.Values.Any(x => x[1] == "广州测试公司" && x[4] == "020")));
+            Ui.Run(() => Ui.F<TextBox>(list, "TXT_Scanner").Text = "1002");
+            Assert.True(Ui.WaitFor(() => list.dataList.Values.Any(x => x[1] == "北京样本科技有限公司" && x[2] == "91110000MA2B000002")));
+        }
+
+        [Fact]
+        public void Job07_CloudSearchListsTitlesAndOpensTheTaxWindow()
+        {
+            var list = Ui.Tray().form1;
+            var box = Ui.F<ListBox>(list, "list_search");
+            Ui.Run(() => { Ui.F<TextBox>(list, "txt_search").Text = "示例商"; Ui.F<Button>(list, "btn_search").PerformClick(); });
+            Assert.Equal(0, Ui.Run(() => box.Items.Count));
+            Ui.Run(() => { Ui.F<TextBox>(list, "txt_search").Text = "示例商贸"; Ui.F<Button>(list, "btn_search").PerformClick(); });
+            Assert.Equal(new[] { "上海示例商贸有限公司" }, Ui.Run(() => box.Items.Cast<object>().Select(x => x.ToString()).ToArray()));
+            Ui.Run(() => { box.SelectedIndex = 0; Ui.Call(list, "lbox_search_Click", box, EventArgs.Empty); });
+            var tax = Ui.Run(() => Application.OpenForms.OfType<TaxForm>().Last());
+            Assert.Equal("91310000MA1K000001", Ui.Run(() => Ui.Control<TextBox>(tax, "txt_taxCode").Text));
+        }
+
+        [Fact]
+        public void Job08_TextParsingFillsTheFieldsAndTheFillIsRefusedWhileExpired()
+        {
+            var tray = Ui.Tray();
+            var form = Ui.Run(() => { var f = new TxtParsing(tray); f.Show(); return f; });
+            Ui.Run(() =>
+            {
+                Ui.F<TextBox>(form, "txt_ParseString").Text = "名称：上海示例商贸有限公司\n税号：91310000MA1K000001\n地址：上海市浦东新区\n电话：021-00000001\n开户行：示例银行\n账号：6222000000000001";
+                Ui.F<Button>(form, "btn_Parsing").PerformClick();
+            });
+            Assert.Equal(new[] { "上海示例商贸有限公司", "91310000MA1K000001", "上海市浦东新区", "021-00000001", "示例银行", "6222000000000001" },
+                Ui.Run(() => new[] { "txt_unit", "txt_taxCode", "txt_address", "txt_phone", "txt_bank", "txt_bankCode" }.Select(x => Ui.F<TextBox>(form, x).Text).ToArray()));
+            Ui.Run(() => Ui.F<Button>(form, "btn_Ok").PerformClick());
+            Assert.True(Ui.MessageShown("使用时间已到期"));
+        }
+
+        [Fact]
+        public void Job09_ImageEntryOpensInTheParsingWindowWithOcrByUrl()
+        {
+            var tray = Ui.Tray();
+            Directory.CreateDirectory(Ui.Server.FilesFolder);
+            using (var bmp = new Bitmap(900, 120))
+            using (var g = Graphics.FromImage(bmp))
+            {
+                g.Clear(Color.White);
+                g.DrawString("91310000MA1K000001", new Font(FontFamily.GenericSansSerif, 40), Brushes.Black, 10, 20);
+                bmp.Save(Path.Combine(Ui.Server.FilesFolder, "buyer.png"), System.Drawing.Imaging.ImageFormat.Png);
+            }
+            var list = tray.form1;
+            var view = Ui.F<ListView>(list, "listView_main");
+            Ui.Push(ClientName(tray), "fptt", Fptt("", "", "1", "files/buyer.png"));
+            Ui.Push(ClientName(tray), "fptt", Fptt("", "", "1", "files/buyer.png"));
+            Assert.True(Ui.WaitFor(() => view.Items.Count == 2));
+
+            Ui.Run(() => { view.Items[1].Selected = true; Ui.Call(list, "deleteItem_Click", view, EventArgs.Empty); });
+            Assert.Equal(1, Ui.Run(() => view.Items.Count));
+            Ui.Run(() =>
+            {
+                var at = view.Items[0].Bounds;
+                Ui.Call(list, "listView_main_MouseDoubleClick", view, new MouseEventArgs(MouseButtons.Left, 2, at.X + 5, at.Y + 5, 0));
+            });
+            Assert.Equal(0, Ui.Run(() => view.Items.Count));
+            var parsing = Ui.F<TxtParsing>(list, "_ParsingForm");
+            Assert.True(Ui.WaitFor(() => Ui.F<TextBox>(parsing, "txt_taxCode").Text == "91310000MA1K000001", 30000));
+        }
+
+        [Fact]
+        public void Job10_SettingsAreSavedAndSetTheListColumns()
+        {
+            var tray = Ui.Tray();
+            var form = Ui.Run(() => { var f = new SettingsForm(tray.form1); f.Show(); return f; });
+            Ui.Run(() => { Ui.F<CheckBox>(form, "ck_roomCodeEnable").Checked = true; Ui.F<Button>(form, "btn_Ok").PerformClick(); });
+            Assert.True(Ui.MessageShown("设置成功"));
+            Assert.True((bool)Ui.Server.Stores[int.Parse(tray.disc["storeid"])].config["roomCodeEnable"]);
+            var grid = Ui.F<DataGridView>(tray.form1, "dataGridView_main");
+            Assert.True(Ui.Run(() => grid.Columns.Cast<DataGridViewColumn>().First(x => x.DataPropertyName == "RoomCode").Visible));
+
+            var again = Ui.Run(() => { var f = new SettingsForm(tray.form1); f.Show(); return f; });
+            Assert.True(Ui.Run(() => Ui.F<CheckBox>(again, "ck_roomCodeEnable").Checked));
+            Ui.Run(() => Ui.F<Button>(again, "btn_reset").PerformClick());
+            Assert.False(Ui.Run(() => Ui.F<CheckBox>(again, "ck_roomCodeEnable").Checked));
+        }
+
+        [Fact]
+        public void Job11_ClerksLoadBindAndTheAddDialogReloads()
+        {
+            var tray = Ui.Tray();
+            var bll = new BStores();
+            Ui.Get($"Store/KprJoin?storeid={bll.Storeid()}&skey={bll.Skey()}&name=李四");
+            var form = Ui.Run(() => { var f = new BdkprForm(); f.Show(); return f; });
+            var table = Ui.F<DataTable>(form, "dataTableKpr");
+            Assert.True(Ui.WaitFor(() => table.Rows.Count == 1 && (string)table.Rows[0]["State"] == "未绑定"));
+            Ui.Run(() => Click(Ui.F<DataGridView>(form, "dataGridView_main"), "", 0));
+            Assert.True(Ui.WaitFor(() => (string)table.Rows[0]["State"] == "已绑定"));
+            Assert.Equal(1, Ui.Server.Clerks.Single(x => x.Storeid == bll.Storeid()).UserStatus);
+
+            Ui.Get($"Store/KprJoin?storeid={bll.Storeid()}&skey={bll.Skey()}&name=王五");
+            Ui.CloseOnOpen.Add(nameof(BdKprAddForm));
+            Ui.Run(() => Ui.F<Button>(form, "btn_add").PerformClick());
+            Assert.True(Ui.WaitFor(() => table.Rows.Count == 2));
+        }
+
+        [Fact]
+        public void Job12_FirstRechargeShowsTheOrderQrAndWaitsForPayment()
+        {
+            var tray = Ui.Tray();
+            var bll = new BStores();
+            Ui.Get($"test/enable?storeid={bll.Storeid()}");
+            var form = Ui.Run(() => { var f = new BuyForm(); f.Show(); return f; });
+            Assert.True(Ui.WaitFor(() => !Ui.F<Panel>(form, "panel_mask").Visible));
+            Assert.Contains("99", Ui.Run(() => Ui.F<Label>(form, "lab_money").Text));
+            Ui.Run(() => Ui.Call(form, "panel_repeater_link_go_Click", form, EventArgs.Empty));
+            var order = form.store_recharge_order;
+            Assert.Equal($"{WebApi.HttpServerUrl}wxapi/qrcode?productid={order.productid}", Ui.Run(() => Ui.F<PictureBox>(form, "img_qrcode").ImageLocation));
+            Assert.False(Ui.MessageShown("充值成功", 2500));
+            Ui.Get($"test/pay?productid={order.productid}");
+            Assert.True(Ui.MessageShown("充值成功"));
+        }
+
+        [Fact]
+        public void Job13_RechargeWindowShowsTheOrderQrAndWaitsForPayment()
+        {
+            var tray = Ui.Tray();
+            Ui.Run(() => tray.czForm.Show());
+            Assert.True(Ui.WaitFor(() => tray.czForm.store_recharge_order != null && Ui.F<Label>(tray.czForm, "lab_money").Text == "充值数量：12"));
+            Ui.Run(() => Ui.F<Button>(tray.czForm, "btn_ap").PerformClick());
+            int productid = tray.czForm.store_recharge_order.productid;
+            Assert.Equal($"{WebApi.HttpServerUrl}alipayapi/qrcode?productid={productid}", Ui.Run(() => Ui.F<PictureBox>(tray.czForm, "img_qrcode").ImageLocation));
+            Assert.False(Ui.MessageShown("充值成功", 2500));
+            Ui.Get($"test/pay?productid={productid}");
+            Assert.True(Ui.MessageShown("充值成功"));
+        }
+
+        [Fact]
+        public void Job14_MembershipApplicationSendsRemarksOrShowsTheServerMessage()
+        {
+            var tray = Ui.Tray();
+            var form = Ui.Run(() => { var f = new VipApplication(tray); f.Show(); return f; });
+            Ui.Run(() => { Ui.F<TextBox>(form, "txt_remarks").Text = "请联系13800000000"; Ui.F<Button>(form, "btn_Ok").PerformClick(); });
+            Assert.True(Ui.MessageShown("提交成功"));
+            Assert.Equal("请联系13800000000", Ui.Server.Stores[int.Parse(tray.disc["storeid"])].remarks);
+
+            tray.disc["storeid"] = "9999";
+            var other = Ui.Run(() => { var f = new VipApplication(tray); f.Show(); return f; });
+            Ui.Run(() => Ui.F<Button>(other, "btn_Ok").PerformClick());
+            Assert.Equal("门店不存在", Ui.Run(() => Ui.F<Label>(other, "lab_err").Text));
+        }
+
+        [Fact]
+        public void Job15_AboutShowsVersionsAndTheStore()
+        {
+            var tray = Ui.Tray();
+            var form = Ui.Run(() => { var f = new AboutForm(tray.version_old, tray.version_new, tray.disc); f.Show(); return f; });
+            string text = Ui.Run(() => Ui.F<Label>(form, "lab_about").Text);
+            Assert.Contains("开票助手", text);
+            Assert.Contains("门店名称：测试门店", text);
+            Assert.Contains("门店编号：" + tray.disc["code"], text);
+            Assert.Contains("000-0000 0000", text);
+        }
+
+        [Fact]
+        public void Job16_StoreQrCodeAndShareOpenTheServerPage()
+        {
+            var tray = Ui.Tray();
+            string bin = Path.Combine(Path.GetTempPath(), "sdkp-open");
+            Directory.CreateDirectory(bin);
+            File.WriteAllText(Path.Combine(bin, "xdg-open"), $"#!/bin/sh\necho \"$1\" >> \"{bin}/urls.txt\"\n");
+            Process.Start("chmod", $"+x \"{bin}/xdg-open\"").WaitForExit();
+            File.Delete(Path.Combine(bin, "urls.txt"));
+            Environment.SetEnvironmentVariable("PATH", bin + ":" + Environment.GetEnvironmentVariable("PATH"));
+            Ui.Run(() => Ui.Call(tray, "mi_bjqr_Click", tray, EventArgs.Empty));
+            Ui.Run(() => Ui.Call(tray, "Mi_share_Click", tray, EventArgs.Empty));
+            Assert.True(Ui.WaitFor(() => File.Exists(Path.Combine(bin, "urls.txt")) && File.ReadAllLines(Path.Combine(bin, "urls.txt")).Length == 2, 5000));
+            var urls = File.ReadAllLines(Path.Combine(bin, "urls.txt"));
+            Assert.StartsWith(WebApi.HttpServerUrl + "Store/QRCode?storeid=", urls[0]);
+            Assert.StartsWith(WebApi.HttpServerUrl + "Store/ShareSdkp?storeid=", urls[1]);
+            using (var client = new System.Net.WebClient { Encoding = System.Text.Encoding.UTF8 })
+            {
+                Assert.Contains("测试门店", client.DownloadString(urls[0]));
+            }
+        }
+
+        [Fact]
+        public void Job17_ReconnectQueriesTheStoreAgainAndOpensANewChannel()
+        {
+            var tray = Ui.Tray();
+            var field = typeof(IconForm).GetField("Client", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+            var before = field.GetValue(null);
+            Ui.Run(() => Ui.Call(tray, "Mi_reconnect_Click", tray, EventArgs.Empty));
+            Assert.True(Ui.WaitFor(() => field.GetValue(null) != before && ((ChatClient1)field.GetValue(null)).form1.chatClient1Connected));
+            Ui.Push(ClientName(tray), "fptt", Fptt("重连后公司", "91310000MA1K000002"));
+            Assert.True(Ui.WaitFor(() => tray.form1.dataList.Values.Any(x => x[1] == "重连后公司")));
+        }
+
+        [Fact]
+        public void Job18_ExitKeepsThePendingRowsForTheNextStart()
+        {
+            var tray = Ui.Tray();
+            Ui.Push(ClientName(tray), "fptt", Fptt("退出前公司", "91310000MA1K000003"));
+            Assert.True(Ui.WaitFor(() => tray.form1.dataList.Count == 1));
+            Ui.Run(() => Ui.Call(tray, "mi_exit_Click", tray, EventArgs.Empty));
+            string bat = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "bat.txt");
+            Assert.Contains("退出前公司", File.ReadAllText(bat));
+
+            var next = Ui.Tray();
+            Assert.True(Ui.WaitFor(() => next.form1.dataList.Values.Any(x => x[1] == "退出前公司")));
+            File.Delete(bat);
+        }
+
+        [Fact]
+        public void Job19_NewerVersionIsHandedToTheUpdater()
+        {
+            var tray = Ui.Tray();
+            string log = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ClientUpd.log");
+            string config = AppDomain.CurrentDomain.SetupInformation.ConfigurationFile;
+            File.Delete(log);
+            Ui.Server.Version = "1.0.1";
+            try
+            {
+                Ui.Run(() => tray.Check_Updater(true));
+                Assert.True(Ui.WaitFor(() => File.Exists(log), 10000));
+                Assert.Contains($"{WebApi.HttpServerUrl}update/update.xml | {WebApi.HttpServerUrl}update/1.0.1/ | 1.0.0.0 | ", File.ReadAllText(log));
+                Assert.True(File.Exists(config + ".bak"));
+            }
+            finally
+            {
+                Ui.Server.Version = "1.0.0";
+            }
+            Ui.Tray();
+            Assert.False(File.Exists(config + ".bak"));
+        }
+
+        [Fact]
+        public void Job20_SecondStartShowsThePendingListOfTheFirst()
+        {
+            var tray = Ui.Tray();
+            Ui.Run(() => tray.form1.Hide());
+            // What Program.Main does in a second copy.
+            Ui.ProgramStarted.Set();
+            Assert.True(Ui.WaitFor(() => tray.form1.Visible));
         }
     }
 }

@@ -66,6 +66,11 @@ namespace SdKp.Tests
                     Messages.Enqueue((string)Field(form, "msgbox_text"));
                     form.Close();
                 }
+                else if (CloseOnOpen.Contains(form.GetType().Name) && form.Visible)
+                {
+                    Messages.Enqueue(form.GetType().Name);
+                    form.Close();
+                }
             }
         }
 
@@ -111,6 +116,32 @@ namespace SdKp.Tests
             throw new MissingFieldException(name);
         }
 
+        public static T F<T>(object target, string name) => (T)Field(target, name);
+
+        /// <summary>
+        /// Forms of these types are closed as soon as they open, as a user would close a dialog.
+        /// </summary>
+        public static readonly System.Collections.Generic.HashSet<string> CloseOnOpen = new System.Collections.Generic.HashSet<string>();
+
+        /// <summary>
+        /// Plays the server's side: a Message1 to the client, as the stand-in's push path routes it.
+        /// </summary>
+        public static void Push(string target, string route, string body)
+        {
+            using (var client = new System.Net.WebClient { Encoding = System.Text.Encoding.UTF8 })
+            {
+                client.UploadString(Server.BaseUrl + "push", Newtonsoft.Json.JsonConvert.SerializeObject(new { I = "srv", T = target, C = "buyer", R = route, M = body }));
+            }
+        }
+
+        public static string Get(string path)
+        {
+            using (var client = new System.Net.WebClient { Encoding = System.Text.Encoding.UTF8 })
+            {
+                return client.DownloadString(Server.BaseUrl + path);
+            }
+        }
+
         public static object Call(object target, string name, params object[] args)
         {
             return target.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(target, args);
@@ -142,6 +173,7 @@ namespace SdKp.Tests
         public static IconForm Tray()
         {
             Register();
+            while (Messages.TryDequeue(out _)) { }
             var tray = Run(() => { var f = new IconForm(); f.Show(); return f; });
             WaitFor(() => tray.form1.Visible && tray.form1.iconForm != null && (bool)Field(tray.form1, "chatClient1Connected"));
             return tray;

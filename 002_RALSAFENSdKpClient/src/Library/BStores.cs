@@ -127,8 +127,7 @@ namespace RALSAFEN.SdKp.Client.Library
         {
             if (File.Exists(ConfigFile + ".bak"))
             {
-                File.Copy(ConfigFile + ".bak", ConfigFile, true);
-                File.Delete(ConfigFile + ".bak");
+                File.Replace(ConfigFile + ".bak", ConfigFile, null);
             }
         }
 
@@ -154,7 +153,9 @@ namespace RALSAFEN.SdKp.Client.Library
             var add = (XmlElement)settings.SelectSingleNode($"add[@key='{key}']") ?? (XmlElement)settings.AppendChild(xml.CreateElement("add"));
             add.SetAttribute("key", key);
             add.SetAttribute("value", value);
-            xml.Save(ConfigFile);
+            // Written aside and moved into place, so a reader never sees a half-written file.
+            xml.Save(ConfigFile + ".tmp");
+            File.Replace(ConfigFile + ".tmp", ConfigFile, null);
         }
 
         private string Post(string path, params string[] fields)

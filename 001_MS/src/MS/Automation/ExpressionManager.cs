@@ -476,10 +476,10 @@ namespace MS.Automation
                             else
                                 list.AddRange(item(x));
                         });
-                        result = list;
-                        // Reset so the next combinator step starts a fresh list; if the previous
-                        // step matched nothing, list stays null and the next ForEach on result
-                        // would throw.
+                        // A step that matched nothing leaves list null; the result stays empty
+                        // instead of the next step searching from the context again.
+                        result = list ?? new List<AutomationElement>();
+                        // Reset so the next combinator step starts a fresh list.
                         list = default(List<AutomationElement>);
                     }
                 }
