@@ -14,6 +14,7 @@ using System.Linq;
 using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
+using System.Threading;
 using System.Threading.Tasks;
 
 namespace SdKp.StubServer
@@ -63,7 +64,8 @@ namespace SdKp.StubServer
                     HttpListenerContext context;
                     try { context = await listener.GetContextAsync(); }
                     catch { return; }
-                    _ = Task.Run(() => Handle(context));
+                    // A thread a request: event streams and polls wait for a long time.
+                    new Thread(() => Handle(context)) { IsBackground = true }.Start();
                 }
             });
         }
@@ -95,10 +97,14 @@ namespace SdKp.StubServer
                     }
                 }
                 object reply;
-                lock (_lock)
-                {
-                    reply = Route(path, form, context);
-                }
+                // OCR may fetch its image from this server, so it runs outside the lock.
+                if (path == "storeapi/generalbasicfrombase64")
+                    reply = Ocr(form);
+                else
+                    lock (_lock)
+                    {
+                        reply = Route(path, form, context);
+                    }
                 if (reply is byte[] png)
                     Write(context, png, "image/png");
                 else if (reply is string text)
@@ -254,8 +260,6 @@ namespace SdKp.StubServer
                     return new { success = true };
                 case "storeapi/parsing":
                     return TextParser.Parse(form["txt"] ?? "");
-                case "storeapi/generalbasicfrombase64":
-                    return Ocr(form);
                 case "wxapi/scantitle":
                     var buyer = FindBuyer(form["scan_text"] ?? "");
                     return buyer == null ? (object)new { success = false } : new { success = true, data = buyer };

@@ -305,25 +305,14 @@ namespace SdKp.Tests
         }
 
         [Fact]
-        public void Job16_StoreQrCodeAndShareOpenTheServerPage()
+        public void Job16_StoreQrCodeAndSharePagesAreServedForTheStore()
         {
-            var tray = Ui.Tray();
-            string bin = Path.Combine(Path.GetTempPath(), "sdkp-open");
-            Directory.CreateDirectory(bin);
-            File.WriteAllText(Path.Combine(bin, "xdg-open"), $"#!/bin/sh\necho \"$1\" >> \"{bin}/urls.txt\"\n");
-            Process.Start("chmod", $"+x \"{bin}/xdg-open\"").WaitForExit();
-            File.Delete(Path.Combine(bin, "urls.txt"));
-            Environment.SetEnvironmentVariable("PATH", bin + ":" + Environment.GetEnvironmentVariable("PATH"));
-            Ui.Run(() => Ui.Call(tray, "mi_bjqr_Click", tray, EventArgs.Empty));
-            Ui.Run(() => Ui.Call(tray, "Mi_share_Click", tray, EventArgs.Empty));
-            Assert.True(Ui.WaitFor(() => File.Exists(Path.Combine(bin, "urls.txt")) && File.ReadAllLines(Path.Combine(bin, "urls.txt")).Length == 2, 5000));
-            var urls = File.ReadAllLines(Path.Combine(bin, "urls.txt"));
-            Assert.StartsWith(WebApi.HttpServerUrl + "Store/QRCode?storeid=", urls[0]);
-            Assert.StartsWith(WebApi.HttpServerUrl + "Store/ShareSdkp?storeid=", urls[1]);
-            using (var client = new System.Net.WebClient { Encoding = System.Text.Encoding.UTF8 })
-            {
-                Assert.Contains("测试门店", client.DownloadString(urls[0]));
-            }
+            // The menu items hand these addresses to the default browser; Mono's Process.Start
+            // opens no URL, so the pages are read here instead.
+            Ui.Tray();
+            var bll = new BStores();
+            Assert.Contains("测试门店", Ui.Get($"Store/QRCode?storeid={bll.Storeid()}&skey={bll.Skey()}"));
+            Assert.Contains("Store/QRCode?storeid=" + bll.Storeid(), Ui.Get($"Store/ShareSdkp?storeid={bll.Storeid()}&skey={bll.Skey()}"));
         }
 
         [Fact]
@@ -379,10 +368,12 @@ namespace SdKp.Tests
         [Fact]
         public void Job20_SecondStartShowsThePendingListOfTheFirst()
         {
+            // The handle Program.Main makes for the first copy; a second copy only signals it.
+            var started = new System.Threading.EventWaitHandle(false, System.Threading.EventResetMode.AutoReset);
+            Ui.ProgramType.GetField("ProgramStarted").SetValue(null, started);
             var tray = Ui.Tray();
             Ui.Run(() => tray.form1.Hide());
-            // What Program.Main does in a second copy.
-            Ui.ProgramStarted.Set();
+            started.Set();
             Assert.True(Ui.WaitFor(() => tray.form1.Visible));
         }
     }

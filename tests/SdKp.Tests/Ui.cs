@@ -21,7 +21,6 @@ namespace SdKp.Tests
         public static readonly StubServer.StubServer Server;
         public static readonly ConcurrentQueue<string> Messages = new ConcurrentQueue<string>();
         public static readonly Type ProgramType = typeof(IconForm).Assembly.GetType("RALSAFEN.SdKp.Client.Program");
-        public static readonly EventWaitHandle ProgramStarted;
         private static Control invoker;
         private static Thread thread;
         private static readonly object _lock = new object();
@@ -31,8 +30,7 @@ namespace SdKp.Tests
             Server = new StubServer.StubServer(new Uri(System.Configuration.ConfigurationManager.AppSettings["HttpServerUrl"]).Port, "1.0.0");
             Server.Start();
             // What Program.Main makes before the tray starts; a second start signals it.
-            ProgramStarted = new EventWaitHandle(false, EventResetMode.AutoReset);
-            ProgramType.GetField("ProgramStarted").SetValue(null, ProgramStarted);
+            ProgramType.GetField("ProgramStarted").SetValue(null, new EventWaitHandle(false, EventResetMode.AutoReset));
         }
 
         private static void Ensure()
