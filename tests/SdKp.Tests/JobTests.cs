@@ -148,6 +148,7 @@ namespace SdKp.Tests
             Assert.True(Ui.WaitFor(() => list.dataList.Values.Any(x => x[1] == "广州测试公司" && x[4] == "020")));
             Ui.Run(() => Ui.F<TextBox>(list, "TXT_Scanner").Text = "1002");
             Assert.True(Ui.WaitFor(() => list.dataList.Values.Any(x => x[1] == "北京样本科技有限公司" && x[2] == "91110000MA2B000002")));
+            Ui.Run(() => Ui.F<CheckBox>(list, "CB_UseScanner").Checked = false);
         }
 
         [Fact]
@@ -189,7 +190,7 @@ namespace SdKp.Tests
             using (var g = Graphics.FromImage(bmp))
             {
                 g.Clear(Color.White);
-                g.DrawString("91310000MA1K000001", new Font(FontFamily.GenericSansSerif, 40), Brushes.Black, 10, 20);
+                g.DrawString("913100001234567890", new Font(FontFamily.GenericSansSerif, 40), Brushes.Black, 10, 20);
                 bmp.Save(Path.Combine(Ui.Server.FilesFolder, "buyer.png"), System.Drawing.Imaging.ImageFormat.Png);
             }
             var list = tray.form1;
@@ -207,7 +208,7 @@ namespace SdKp.Tests
             });
             Assert.Equal(0, Ui.Run(() => view.Items.Count));
             var parsing = Ui.F<TxtParsing>(list, "_ParsingForm");
-            Assert.True(Ui.WaitFor(() => Ui.F<TextBox>(parsing, "txt_taxCode").Text == "91310000MA1K000001", 30000));
+            Assert.True(Ui.WaitFor(() => Ui.F<TextBox>(parsing, "txt_taxCode").Text == "913100001234567890", 30000), Ui.Run(() => Ui.F<TextBox>(parsing, "txt_ParseString").Text + "/" + Ui.F<PictureBox>(parsing, "img_view").ImageLocation));
         }
 
         [Fact]
@@ -243,7 +244,8 @@ namespace SdKp.Tests
             Ui.Get($"Store/KprJoin?storeid={bll.Storeid()}&skey={bll.Skey()}&name=王五");
             Ui.CloseOnOpen.Add(nameof(BdKprAddForm));
             Ui.Run(() => Ui.F<Button>(form, "btn_add").PerformClick());
-            Assert.True(Ui.WaitFor(() => table.Rows.Count == 2));
+            Assert.True(Ui.MessageShown(nameof(BdKprAddForm)));
+            Assert.True(Ui.WaitFor(() => table.Rows.Count == 2), string.Join(",", table.Rows.Cast<DataRow>().Select(x => x[1])));
         }
 
         [Fact]
