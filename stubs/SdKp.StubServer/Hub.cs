@@ -100,6 +100,18 @@ namespace SdKp.StubServer
             return targets.Count;
         }
 
+        private static readonly JObject DropMarker = new JObject();
+
+        /// <summary>
+        /// Ends every open event stream, as a dropped network would; clients reconnect to the same
+        /// connection and get what was routed meanwhile.
+        /// </summary>
+        public void Drop()
+        {
+            foreach (var connection in connections.Values)
+                connection.Queue.Add(DropMarker);
+        }
+
         private static void Json(HttpListenerContext context, object value)
         {
             StubServer.Write(context, Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(value)), "application/json; charset=utf-8");
@@ -135,7 +147,10 @@ namespace SdKp.StubServer
                 while (connections.ContainsKey(connection.Id))
                 {
                     if (connection.Queue.TryTake(out JObject message, 10000))
+                    {
+                        if (message == DropMarker) break;
                         Send(Batch(connection, new[] { message }, false));
+                    }
                     else
                         Send("{}");
                 }
@@ -160,6 +175,7 @@ namespace SdKp.StubServer
             {
                 messages.Add(first);
                 while (connection.Queue.TryTake(out JObject more)) messages.Add(more);
+                messages.Remove(DropMarker);
             }
             StubServer.Write(context, Encoding.UTF8.GetBytes(Batch(connection, messages, init)), "application/json; charset=utf-8");
         }

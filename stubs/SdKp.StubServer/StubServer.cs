@@ -214,8 +214,8 @@ namespace SdKp.StubServer
                     store = Find(form, true);
                     if (store == null) return null;
                     string link = path == "store/qrcode" ? $"{BaseUrl}Store/Title?storeid={store.storeid}" : $"{BaseUrl}Store/QRCode?storeid={store.storeid}&skey={store.skey}";
-                    return $"<html><head><meta charset=\"utf-8\"></head><body><h3>{WebUtility.HtmlEncode(store.name)}</h3>" +
-                        $"<img src=\"data:image/png;base64,{Convert.ToBase64String(QRCode(link))}\"/><p>{WebUtility.HtmlEncode(link)}</p></body></html>";
+                    return $"<html><head><meta charset=\"utf-8\"></head><body><h3>{System.Security.SecurityElement.Escape(store.name)}</h3>" +
+                        $"<img src=\"data:image/png;base64,{Convert.ToBase64String(QRCode(link))}\"/><p>{System.Security.SecurityElement.Escape(link)}</p></body></html>";
                 case "wxapi/getconfig":
                     store = Find(form);
                     if (store == null) return new { success = false, message = "门店不存在" };

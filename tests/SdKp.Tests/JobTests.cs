@@ -76,6 +76,11 @@ namespace SdKp.Tests
             Assert.True(Ui.WaitFor(() => tray.form1.dataList.Values.Any(x => x[1] == "北京样本科技有限公司")));
             Assert.Contains(Ui.Server.Hub.Routed, x => x.Contains($"{ClientName(tray)} -> buyer") && x.EndsWith("fptt: received"));
 
+            // A dropped stream: the client reconnects and gets what was sent meanwhile.
+            Ui.Server.Hub.Drop();
+            Ui.Push(ClientName(tray), "fptt", Fptt("断线后公司", "91110000MA2B000003"));
+            Assert.True(Ui.WaitFor(() => tray.form1.dataList.Values.Any(x => x[1] == "断线后公司")));
+
             Ui.Push(ClientName(tray), "mbxx", "系统通知：明天维护");
             Assert.True(Ui.MessageShown("系统通知：明天维护"));
             Ui.Push(ClientName(tray), "mbxx_share", "分享成功");
@@ -242,9 +247,11 @@ namespace SdKp.Tests
             Assert.Equal(1, Ui.Server.Clerks.Single(x => x.Storeid == bll.Storeid()).UserStatus);
 
             Ui.Get($"Store/KprJoin?storeid={bll.Storeid()}&skey={bll.Skey()}&name=王五");
-            Ui.CloseOnOpen.Add(nameof(BdKprAddForm));
-            Ui.Run(() => Ui.F<Button>(form, "btn_add").PerformClick());
-            Assert.True(Ui.MessageShown(nameof(BdKprAddForm)));
+            Ui.Post(() => Ui.F<Button>(form, "btn_add").PerformClick());
+            Assert.True(Ui.WaitFor(() => Application.OpenForms.OfType<BdKprAddForm>().Any(x => x.Visible)));
+            var add = Ui.Run(() => Application.OpenForms.OfType<BdKprAddForm>().Last(x => x.Visible));
+            Assert.EndsWith($"Store/KprQRCode?storeid={bll.Storeid()}&skey={bll.Skey()}", Ui.Run(() => Ui.F<PictureBox>(add, "img_qrcode").ImageLocation));
+            Ui.Run(() => Ui.F<Button>(add, "btn_close").PerformClick());
             Assert.True(Ui.WaitFor(() => table.Rows.Count == 2), string.Join(",", table.Rows.Cast<DataRow>().Select(x => x[1])));
         }
 

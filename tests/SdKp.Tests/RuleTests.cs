@@ -118,8 +118,9 @@ namespace SdKp.Tests
             var list = Ui.Tray().form1;
             var grid = Ui.F<DataGridView>(list, "dataGridView_main");
             DataGridViewColumn Column(string name) => grid.Columns.Cast<DataGridViewColumn>().First(x => x.DataPropertyName == name);
+            Ui.Run(() => list.updateDataGiew(false, false, false, false, false, true));
+            Assert.Equal(468 + Column("Remarks").Width, Ui.Run(() => list.MinimumSize.Width));
             Ui.Run(() => list.updateDataGiew(true, false, false, false, false, true));
-            Assert.Equal(468 + Column("Phone").Width + Column("Remarks").Width, Ui.Run(() => list.MinimumSize.Width));
             Assert.Equal(new[] { true, false, false, false, false, true },
                 Ui.Run(() => new[] { "Phone", "OrderCode", "RoomCode", "TableCode", "SeatCode", "Remarks" }.Select(x => Column(x).Visible).ToArray()));
             Ui.Run(() => list.updateDataGiew(false, false, false, false, false, false));

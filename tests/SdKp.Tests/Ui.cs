@@ -23,6 +23,7 @@ namespace SdKp.Tests
         public static readonly Type ProgramType = typeof(IconForm).Assembly.GetType("RALSAFEN.SdKp.Client.Program");
         private static Control invoker;
         private static Thread thread;
+        private static readonly ManualResetEvent ready = new ManualResetEvent(false);
         private static readonly object _lock = new object();
 
         static Ui()
@@ -33,40 +34,49 @@ namespace SdKp.Tests
             ProgramType.GetField("ProgramStarted").SetValue(null, new EventWaitHandle(false, EventResetMode.AutoReset));
         }
 
+        /// <summary>
+        /// Starts the UI thread once. An exit of the program ends its message loop; the loop then
+        /// starts again on the same thread, as the next start of the program would.
+        /// </summary>
         private static void Ensure()
         {
             lock (_lock)
             {
-                if (thread != null && thread.IsAlive) return;
-                var ready = new ManualResetEvent(false);
-                thread = new Thread(() =>
+                if (thread == null)
                 {
-                    invoker = new Control();
-                    invoker.CreateControl();
-                    var timer = new System.Windows.Forms.Timer { Interval = 100 };
-                    timer.Tick += (s, e) => CloseMessageBoxes();
-                    timer.Start();
-                    ready.Set();
-                    Application.Run();
-                }) { IsBackground = true };
-                thread.SetApartmentState(ApartmentState.STA);
-                thread.Start();
-                ready.WaitOne();
+                    thread = new Thread(() =>
+                    {
+                        // An exception in a handler is kept as a message instead of Mono's error dialog.
+                        Application.ThreadException += (s, e) => Messages.Enqueue(e.Exception.ToString());
+                        while (true)
+                        {
+                            var control = new Control();
+                            control.CreateControl();
+                            var timer = new System.Windows.Forms.Timer { Interval = 100 };
+                            timer.Tick += (s, e) => CloseMessageBoxes();
+                            timer.Start();
+                            invoker = control;
+                            ready.Set();
+                            Application.Run();
+                            ready.Reset();
+                            timer.Dispose();
+                        }
+                    }) { IsBackground = true };
+                    thread.SetApartmentState(ApartmentState.STA);
+                    thread.Start();
+                }
             }
+            ready.WaitOne();
         }
 
         private static void CloseMessageBoxes()
         {
-            foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+            // Forms of a UI thread that an exit ended stay listed; only this thread's are closed.
+            foreach (Form form in Application.OpenForms.Cast<Form>().Where(x => !x.InvokeRequired).ToList())
             {
                 if (form.GetType().Name == "MessageBoxForm" && form.Visible)
                 {
                     Messages.Enqueue((string)Field(form, "msgbox_text"));
-                    form.Close();
-                }
-                else if (CloseOnOpen.Contains(form.GetType().Name) && form.Visible)
-                {
-                    Messages.Enqueue(form.GetType().Name);
                     form.Close();
                 }
             }
@@ -81,6 +91,15 @@ namespace SdKp.Tests
         public static void Run(Action action)
         {
             Run(() => { action(); return 0; });
+        }
+
+        /// <summary>
+        /// Starts the action on the UI thread without waiting, for one that opens a modal dialog.
+        /// </summary>
+        public static void Post(Action action)
+        {
+            Ensure();
+            invoker.BeginInvoke(action);
         }
 
         /// <summary>
@@ -116,10 +135,6 @@ namespace SdKp.Tests
 
         public static T F<T>(object target, string name) => (T)Field(target, name);
 
-        /// <summary>
-        /// Forms of these types are closed as soon as they open, as a user would close a dialog.
-        /// </summary>
-        public static readonly System.Collections.Generic.HashSet<string> CloseOnOpen = new System.Collections.Generic.HashSet<string>();
 
         /// <summary>
         /// Plays the server's side: a Message1 to the client, as the stand-in's push path routes it.
@@ -173,6 +188,8 @@ namespace SdKp.Tests
             Register();
             while (Messages.TryDequeue(out _)) { }
             var tray = Run(() => { var f = new IconForm(); f.Show(); return f; });
+            // The sound sits in the start folder, which for tests is this folder, not the test host's.
+            F<System.Media.SoundPlayer>(tray.form1, "player").SoundLocation = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "resources", "msg.wav");
             WaitFor(() => tray.form1.Visible && tray.form1.iconForm != null && (bool)Field(tray.form1, "chatClient1Connected"));
             return tray;
         }
