@@ -115,15 +115,23 @@ namespace SdKp.Tests
         [Fact]
         public void ListWidthGrowsByTheVisibleOptionalColumns()
         {
-            var list = Ui.Tray().form1;
+            var tray = Ui.Tray();
+            var list = tray.form1;
             var grid = Ui.F<DataGridView>(list, "dataGridView_main");
             DataGridViewColumn Column(string name) => grid.Columns.Cast<DataGridViewColumn>().First(x => x.DataPropertyName == name);
-            Ui.Run(() => list.updateDataGiew(false, false, false, false, false, true));
+            // The server's column settings, loaded as the tray loads them.
+            void Load(bool phone, bool remarks)
+            {
+                var config = new { storeid = tray.disc["storeid"], phoneEnable = phone, remarksEnable = remarks };
+                WebApi.Post(WebApi.HttpServerUrl + "wxapi/setconfig", new System.Collections.Generic.Dictionary<string, string> { { "config", Newtonsoft.Json.JsonConvert.SerializeObject(config) } });
+                Ui.Run(() => list.Load_Config());
+            }
+            Load(false, true);
             Assert.Equal(468 + Column("Remarks").Width, Ui.Run(() => list.MinimumSize.Width));
-            Ui.Run(() => list.updateDataGiew(true, false, false, false, false, true));
+            Load(true, true);
             Assert.Equal(new[] { true, false, false, false, false, true },
                 Ui.Run(() => new[] { "Phone", "OrderCode", "RoomCode", "TableCode", "SeatCode", "Remarks" }.Select(x => Column(x).Visible).ToArray()));
-            Ui.Run(() => list.updateDataGiew(false, false, false, false, false, false));
+            Load(false, false);
             Assert.Equal(468, Ui.Run(() => list.MinimumSize.Width));
         }
     }

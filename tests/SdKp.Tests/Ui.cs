@@ -23,6 +23,7 @@ namespace SdKp.Tests
         public static readonly Type ProgramType = typeof(IconForm).Assembly.GetType("RALSAFEN.SdKp.Client.Program");
         private static Control invoker;
         private static Thread thread;
+        private static volatile bool stopping;
         private static readonly ManualResetEvent ready = new ManualResetEvent(false);
         private static readonly object _lock = new object();
 
@@ -32,6 +33,13 @@ namespace SdKp.Tests
             Server.Start();
             // What Program.Main makes before the tray starts; a second start signals it.
             ProgramType.GetField("ProgramStarted").SetValue(null, new EventWaitHandle(false, EventResetMode.AutoReset));
+            // When the tests end, the UI loop and the server stop, so the test host can unload them.
+            AppDomain.CurrentDomain.DomainUnload += (s, e) =>
+            {
+                stopping = true;
+                try { invoker?.Invoke(new Action(Application.ExitThread)); } catch { }
+                Server.Stop();
+            };
         }
 
         /// <summary>
@@ -48,7 +56,7 @@ namespace SdKp.Tests
                     {
                         // An exception in a handler is kept as a message instead of Mono's error dialog.
                         Application.ThreadException += (s, e) => Messages.Enqueue(e.Exception.ToString());
-                        while (true)
+                        while (!stopping)
                         {
                             var control = new Control();
                             control.CreateControl();
