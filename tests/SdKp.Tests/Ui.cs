@@ -37,7 +37,15 @@ namespace SdKp.Tests
             AppDomain.CurrentDomain.DomainUnload += (s, e) =>
             {
                 stopping = true;
-                try { invoker?.Invoke(new Action(Application.ExitThread)); } catch { }
+                try
+                {
+                    invoker?.Invoke(new Action(() =>
+                    {
+                        foreach (Form form in Application.OpenForms.Cast<Form>().Where(x => !x.InvokeRequired).ToList()) form.Dispose();
+                        Application.ExitThread();
+                    }));
+                }
+                catch { }
                 Server.Stop();
             };
         }
