@@ -108,6 +108,22 @@ namespace SdKp.StubServer
         /// </summary>
         public void Drop()
         {
+            Drop(false);
+        }
+
+        private volatile bool closed;
+
+        /// <summary>
+        /// Ends every stream for good, when the server stops.
+        /// </summary>
+        public void Close()
+        {
+            Drop(true);
+        }
+
+        private void Drop(bool close)
+        {
+            closed |= close;
             foreach (var connection in connections.Values)
                 connection.Queue.Add(DropMarker);
         }
@@ -144,7 +160,7 @@ namespace SdKp.StubServer
             {
                 Send("initialized");
                 Send(Batch(connection, new JObject[0], true));
-                while (connections.ContainsKey(connection.Id))
+                while (!closed && connections.ContainsKey(connection.Id))
                 {
                     if (connection.Queue.TryTake(out JObject message, 10000))
                     {

@@ -72,6 +72,7 @@ namespace SdKp.StubServer
 
         public void Stop()
         {
+            Hub.Close();
             listener.Stop();
         }
 

@@ -29,6 +29,9 @@ namespace SdKp.Tests
 
         static Ui()
         {
+            // Every tray keeps its live channel open on pool threads; the pool must not make the
+            // next tray's store check wait for a thread.
+            ThreadPool.SetMinThreads(200, 200);
             Server = new StubServer.StubServer(new Uri(System.Configuration.ConfigurationManager.AppSettings["HttpServerUrl"]).Port, "1.0.0");
             Server.Start();
             // What Program.Main makes before the tray starts; a second start signals it.
