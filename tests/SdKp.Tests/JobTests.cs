@@ -267,8 +267,10 @@ namespace SdKp.Tests
             var order = form.store_recharge_order;
             Assert.Equal($"{WebApi.HttpServerUrl}wxapi/qrcode?productid={order.productid}", Ui.Run(() => Ui.F<PictureBox>(form, "img_qrcode").ImageLocation));
             Assert.False(Ui.MessageShown("充值成功", 2500));
+            int loops = Ui.Loops;
             Ui.Get($"test/pay?productid={order.productid}");
             Assert.True(Ui.MessageShown("充值成功"));
+            Ui.WaitForRestart(loops);
         }
 
         [Fact]
@@ -281,8 +283,10 @@ namespace SdKp.Tests
             int productid = tray.czForm.store_recharge_order.productid;
             Assert.Equal($"{WebApi.HttpServerUrl}alipayapi/qrcode?productid={productid}", Ui.Run(() => Ui.F<PictureBox>(tray.czForm, "img_qrcode").ImageLocation));
             Assert.False(Ui.MessageShown("充值成功", 2500));
+            int loops = Ui.Loops;
             Ui.Get($"test/pay?productid={productid}");
             Assert.True(Ui.MessageShown("充值成功"));
+            Ui.WaitForRestart(loops);
         }
 
         [Fact]
@@ -341,7 +345,9 @@ namespace SdKp.Tests
             var tray = Ui.Tray();
             Ui.Push(ClientName(tray), "fptt", Fptt("退出前公司", "91310000MA1K000003"));
             Assert.True(Ui.WaitFor(() => tray.form1.dataList.Count == 1));
+            int loops = Ui.Loops;
             Ui.Run(() => Ui.Call(tray, "mi_exit_Click", tray, EventArgs.Empty));
+            Ui.WaitForRestart(loops);
             string bat = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "bat.txt");
             Assert.Contains("退出前公司", File.ReadAllText(bat));
 
@@ -360,7 +366,9 @@ namespace SdKp.Tests
             Ui.Server.Version = "1.0.1";
             try
             {
+                int loops = Ui.Loops;
                 Ui.Run(() => tray.Check_Updater(true));
+                Ui.WaitForRestart(loops);
                 Assert.True(Ui.WaitFor(() => File.Exists(log), 10000));
                 Assert.Contains($"{WebApi.HttpServerUrl}update/update.xml | {WebApi.HttpServerUrl}update/1.0.1/ | 1.0.0.0 | ", File.ReadAllText(log));
                 Assert.True(File.Exists(config + ".bak"));

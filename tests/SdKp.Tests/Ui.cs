@@ -24,6 +24,17 @@ namespace SdKp.Tests
         private static Control invoker;
         private static Thread thread;
         private static volatile bool stopping;
+        private static int loops;
+
+        public static int Loops => loops;
+
+        /// <summary>
+        /// After the program's exit ended the message loop, waits until the loop runs again.
+        /// </summary>
+        public static void WaitForRestart(int before)
+        {
+            for (var end = DateTime.Now.AddSeconds(15); loops <= before && DateTime.Now < end; Thread.Sleep(100)) { }
+        }
         private static readonly ManualResetEvent ready = new ManualResetEvent(false);
         private static readonly object _lock = new object();
 
@@ -75,6 +86,7 @@ namespace SdKp.Tests
                             timer.Tick += (s, e) => CloseMessageBoxes();
                             timer.Start();
                             invoker = control;
+                            Interlocked.Increment(ref loops);
                             ready.Set();
                             Application.Run();
                             ready.Reset();
