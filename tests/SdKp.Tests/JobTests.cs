@@ -93,7 +93,7 @@ namespace SdKp.Tests
             var tray = Ui.Tray();
             var list = tray.form1;
             var config = new { storeid = tray.disc["storeid"], phoneEnable = true };
-            WebApi.Post(WebApi.HttpServerUrl + "wxapi/setconfig", new Dictionary<string, string> { { "config", Newtonsoft.Json.JsonConvert.SerializeObject(config) } });
+            Ui.SaveColumns(config);
             Ui.Run(() => list.Load_Config());
             var grid = Ui.F<DataGridView>(list, "dataGridView_main");
             Assert.True(Ui.Run(() => grid.Columns.Cast<DataGridViewColumn>().First(x => x.DataPropertyName == "Phone").Visible));

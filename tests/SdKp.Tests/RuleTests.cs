@@ -123,7 +123,7 @@ namespace SdKp.Tests
             void Load(bool phone, bool remarks)
             {
                 var config = new { storeid = tray.disc["storeid"], phoneEnable = phone, remarksEnable = remarks };
-                WebApi.Post(WebApi.HttpServerUrl + "wxapi/setconfig", new System.Collections.Generic.Dictionary<string, string> { { "config", Newtonsoft.Json.JsonConvert.SerializeObject(config) } });
+                Ui.SaveColumns(config);
                 Ui.Run(() => list.Load_Config());
             }
             Load(false, true);

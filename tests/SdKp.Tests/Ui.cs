@@ -178,6 +178,15 @@ namespace SdKp.Tests
             }
         }
 
+        /// <summary>
+        /// Saves the store's column settings on the server, as the settings window does.
+        /// </summary>
+        public static void SaveColumns(object config)
+        {
+            RALSAFEN.SdKp.Client.Api.WebApi.Post(RALSAFEN.SdKp.Client.Api.WebApi.HttpServerUrl + "wxapi/setconfig",
+                new System.Collections.Generic.Dictionary<string, string> { { "config", Newtonsoft.Json.JsonConvert.SerializeObject(config) } });
+        }
+
         public static string Get(string path)
         {
             using (var client = new System.Net.WebClient { Encoding = System.Text.Encoding.UTF8 })
