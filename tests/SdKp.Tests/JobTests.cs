@@ -14,8 +14,9 @@ using Xunit;
 namespace SdKp.Tests
 {
     /// <summary>
-    /// One short test a job of shared/JOBS.md, through the client's windows as Program joins them,
-    /// against the stand-in server.
+    /// One short test for each job a user reaches in the client, from registration (01) to the
+    /// single-copy start (20), through the client's windows as Program joins them, against the
+    /// stand-in server.
     /// </summary>
     public class JobTests
     {
@@ -317,14 +318,38 @@ namespace SdKp.Tests
         }
 
         [Fact]
-        public void Job16_StoreQrCodeAndSharePagesAreServedForTheStore()
+        public void Job16_StoreQrCodeAndShareItemsOpenTheStorePages()
         {
-            // The menu items hand these addresses to the default browser; Mono's Process.Start
-            // opens no URL, so the pages are read here instead.
-            Ui.Tray();
-            var bll = new BStores();
-            Assert.Contains("测试门店", Ui.Get($"Store/QRCode?storeid={bll.Storeid()}&skey={bll.Skey()}"));
-            Assert.Contains("Store/QRCode?storeid=" + bll.Storeid(), Ui.Get($"Store/ShareSdkp?storeid={bll.Storeid()}&skey={bll.Skey()}"));
+            // Mono's Process.Start opens no URL, so both items start iexplore.exe: a script by that
+            // name first on PATH records the URL it was handed.
+            string folder = Path.Combine(Path.GetTempPath(), "iexplore-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            string browser = Path.Combine(folder, "iexplore.exe"), urls = Path.Combine(folder, "urls.txt");
+            File.WriteAllText(browser, $"#!/bin/sh\necho \"$1\" >> \"{urls}\"\n");
+            Process.Start("chmod", $"+x \"{browser}\"").WaitForExit();
+            string path = Environment.GetEnvironmentVariable("PATH");
+            Environment.SetEnvironmentVariable("PATH", folder + ":" + path);
+            try
+            {
+                var tray = Ui.Tray();
+                var bll = new BStores();
+                string query = $"?storeid={bll.Storeid()}&skey={bll.Skey()}";
+                string Open(string handler, int count)
+                {
+                    Ui.Run(() => Ui.Call(tray, handler, tray, EventArgs.Empty));
+                    Assert.True(Ui.WaitFor(() => File.Exists(urls) && File.ReadAllLines(urls).Length == count, 5000));
+                    return File.ReadAllLines(urls)[count - 1];
+                }
+                Assert.Equal(Ui.Server.BaseUrl + "Store/QRCode" + query, Open("mi_bjqr_Click", 1));
+                Assert.Contains("测试门店", Ui.Get("Store/QRCode" + query));
+                Assert.Equal(Ui.Server.BaseUrl + "Store/ShareSdkp" + query, Open("Mi_share_Click", 2));
+                Assert.Contains("Store/QRCode?storeid=" + bll.Storeid(), Ui.Get("Store/ShareSdkp" + query));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("PATH", path);
+                Directory.Delete(folder, true);
+            }
         }
 
         [Fact]
