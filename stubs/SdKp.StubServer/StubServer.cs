@@ -1,7 +1,8 @@
-// Stand-in for the store service the client calls over HTTP (shared/API.md): stores, clerks,
-// column settings and recharge orders are kept in memory while it runs. A new store's use time
-// ends at its registration, it is not enabled and not purchased, and every order is unpaid; only
-// the test/ paths change that.
+// Stand-in for the store service the client calls over HTTP (the paths and replies the client's
+// calls expect): stores, clerks, column settings and recharge orders are kept in memory and, when
+// it is given a data file, in that file too: read at start, written after each change. A new
+// store's use time ends at its registration, it is not enabled and not purchased, and every order
+// is unpaid; only the test/ paths change that.
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using QRCoder;
@@ -43,8 +44,13 @@ namespace SdKp.StubServer
         private readonly JArray buyers;
         public string BaseUrl { get; }
         public string FilesFolder { get; }
+        private readonly string dataFile;
+        private static readonly HashSet<string> changes = new HashSet<string>
+        {
+            "storeapi/regist", "storeapi/application", "storeapi/kprbind", "store/kprjoin", "wxapi/setconfig", "wxapi/recharge", "test/pay", "test/enable", "test/purchase"
+        };
 
-        public StubServer(int port, string version)
+        public StubServer(int port, string version, string dataFile = null)
         {
             Version = version;
             BaseUrl = $"http://127.0.0.1:{port}/";
@@ -52,6 +58,20 @@ namespace SdKp.StubServer
             string dir = AppDomain.CurrentDomain.BaseDirectory;
             FilesFolder = Path.Combine(dir, "files");
             buyers = JArray.Parse(File.ReadAllText(Path.Combine(dir, "buyers.json")));
+            this.dataFile = dataFile;
+            if (dataFile == null || !File.Exists(dataFile)) return;
+            var data = JObject.Parse(File.ReadAllText(dataFile));
+            foreach (var store in data["Stores"].ToObject<List<Store>>()) Stores[store.storeid] = store;
+            Clerks.AddRange(data["Clerks"].ToObject<List<Clerk>>());
+            foreach (var order in data["Orders"].ToObject<List<Order>>()) Orders[order.productid] = order;
+        }
+
+        /// <summary>
+        /// Writes stores (with their column settings), clerks and orders to the data file.
+        /// </summary>
+        private void Save()
+        {
+            File.WriteAllText(dataFile, JsonConvert.SerializeObject(new { Stores = Stores.Values, Clerks, Orders = Orders.Values }, Formatting.Indented));
         }
 
         public void Start()
@@ -105,6 +125,7 @@ namespace SdKp.StubServer
                     lock (_lock)
                     {
                         reply = Route(path, form, context);
+                        if (dataFile != null && changes.Contains(path)) Save();
                     }
                 if (reply is byte[] png)
                     Write(context, png, "image/png");
