@@ -497,8 +497,9 @@ namespace MS.Automation
             //选择器语法表达式
             Func<AutomationElement, List<AutomationElement>> result = null;
             //根据缓存表达式词法单元
-            if (keyValues.TryGetValue(selector, out result))
-                return result;
+            lock (keyValues)
+                if (keyValues.TryGetValue(selector, out result))
+                    return result;
 
             //未找到则解析表达式
             List<List<Token>> selectorGroup = GetTokenGroup(selector);
@@ -516,7 +517,8 @@ namespace MS.Automation
                 return gs[0];
 
             //添加选择器到表达式缓存
-            keyValues.Add(selector, result = delegate (AutomationElement automation)
+            // Two threads may build the same selector at once: the later one replaces the entry.
+            lock (keyValues) keyValues[selector] = result = delegate (AutomationElement automation)
             {
                 var results = default(List<AutomationElement>);
 
@@ -548,7 +550,7 @@ namespace MS.Automation
                     }
                 }
                 return results;
-            });
+            };
             //返回选择器
             return result;
         }
