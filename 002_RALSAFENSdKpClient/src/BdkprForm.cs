@@ -111,8 +111,8 @@ namespace RALSAFEN.SdKp.Client
                             m_kprInfoA.UserStatus==1?"已绑定":"未绑定",
                             m_kprInfoA.UserStatus==1?"解除":"绑定"
                             };
-                            // Uid is the key, so a repeated Uid in the reply makes Add throw.
-                            dataList.Add(id, arr);
+                            // Uid is the key, so a repeated Uid in the reply keeps its last entry.
+                            dataList[id] = arr;
                         }
                     }
                     
@@ -138,6 +138,7 @@ namespace RALSAFEN.SdKp.Client
             BdKprAddForm bdkpradd = new BdKprAddForm();
             // The dialog result is ignored. The list is always reloaded from the server.
             DialogResult bdkpr_addres = bdkpradd.ShowDialog();
+            bdkpradd.Dispose();
             // 重新加载数据
             LoadDataKpr(true);
         }
@@ -147,9 +148,10 @@ namespace RALSAFEN.SdKp.Client
             if (e.RowIndex > -1 && dataGridView_main.Columns[e.ColumnIndex] is DataGridViewButtonColumn)
             {
                 this.UseWaitCursor = true;
-                // Column 0 holds Uid. e.RowIndex indexes the table directly, which only holds
-                // while the grid shows rows in table order.
-                int uid= Convert.ToInt32(dataTableKpr.Rows[e.RowIndex][0]);
+                // Column 0 holds Uid. The table row is the one bound to the clicked grid row, so the
+                // grid's order and rows removed meanwhile do not shift it.
+                DataRow row = ((DataRowView)dataGridView_main.Rows[e.RowIndex].DataBoundItem).Row;
+                int uid= Convert.ToInt32(row[0]);
                 DataGridViewButtonCell btn = dataGridView_main.Rows[e.RowIndex].Cells[e.ColumnIndex] as DataGridViewButtonCell;
                 int StoreId = bll.Storeid();
                 int UserStatus = 0;
@@ -177,16 +179,16 @@ namespace RALSAFEN.SdKp.Client
                         if (res_anon.success)
                         {
                             dataList[uid][2] = UserStatus==1 ? "已绑定" : "未绑定";
-                            dataTableKpr.Rows[e.RowIndex][2] = dataList[uid][2];
+                            row[2] = dataList[uid][2];
                             dataList[uid][3] = UserStatus == 1 ? "解除" : "绑定";
-                            dataTableKpr.Rows[e.RowIndex][3] = dataList[uid][3];
+                            row[3] = dataList[uid][3];
                             // An unbound clerk is dropped from both the cache and the table, so
                             // the count shown below falls by one.
                             if (UserStatus == 0)
                             {
                                 // remove rows
                                 dataList.Remove(uid);
-                                dataTableKpr.Rows.RemoveAt(e.RowIndex);
+                                dataTableKpr.Rows.Remove(row);
                             }
                         }
                         dataGridView_main.Refresh();

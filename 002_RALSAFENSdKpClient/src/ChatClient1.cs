@@ -74,7 +74,15 @@ namespace RALSAFEN.SdKp.Client
                 }
                 else if (Connection.State == ConnectionState.Reconnecting)
                 {
-                    Connection.Start().Wait();
+                    // A failed start must not end the program from this thread.
+                    try
+                    {
+                        Connection.Start().Wait();
+                    }
+                    catch (Exception e)
+                    {
+                        LoalLog.Write("[实时通信]：Start失败 " + e.Message);
+                    }
                 }
             }
         }
@@ -222,6 +230,8 @@ namespace RALSAFEN.SdKp.Client
             {
                 try
                 {
+                    // Without its Closed handler a closed connection does not start the retry.
+                    Connection.Closed -= Connection_Closed;
                     if (Connection.State != ConnectionState.Disconnected) Connection.Stop();
                 }
                 catch

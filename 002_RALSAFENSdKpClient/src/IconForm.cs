@@ -161,9 +161,9 @@ namespace RALSAFEN.SdKp.Client
 
         /// <summary>
         /// storeid and skey are read on the calling thread, and the query runs on a worker task.
-        /// Every control change goes through Invoke. The action always runs last, even on failure
-        /// and even after the early returns inside the UI lambda, because those returns only leave
-        /// that lambda.
+        /// Every control change goes through Invoke. The action always runs last, in a continuation,
+        /// even when the check throws and after the early returns inside the UI lambda, because
+        /// those returns only leave that lambda.
         /// </summary>
         private void IconForm_InitMenu(bool andOpenChat = false, Action action = null, bool checkPan = true)
         {
@@ -241,7 +241,7 @@ namespace RALSAFEN.SdKp.Client
                         // Unless plx is "11", a missing server bcode or one that differs from
                         // BCode.Get() opens registration instead. In that case form1.disc is not
                         // set and neither the channel nor the list is opened.
-                        if (!disc["plx"].Equals("11") && (resObj.bcode == null || resObj.bcode != BCode.Get()))
+                        if ((!disc.ContainsKey("plx") || !disc["plx"].Equals("11")) && (resObj.bcode == null || resObj.bcode != BCode.Get()))
                         {
                             if (!disc.ContainsKey("name"))
                             {
@@ -456,11 +456,12 @@ namespace RALSAFEN.SdKp.Client
 
                     }));
                 }
+            }).ContinueWith(t =>
+            {
                 if (action != null)
                 {
                     Invoke(action);
                 }
-                
             });
             
         }
@@ -482,9 +483,9 @@ namespace RALSAFEN.SdKp.Client
             if (!string.IsNullOrEmpty(text))
                 notifyIcon1.BalloonTipText = text;
             // On .NET Framework, NotifyIcon.Text throws ArgumentException at 64 characters or
-            // more, so tray texts must stay shorter.
+            // more, so longer tray texts are cut to 63.
             if (!string.IsNullOrEmpty(text))
-                notifyIcon1.Text = text;
+                notifyIcon1.Text = text.Length < 64 ? text : text.Substring(0, 63);
         }
         public string getNotifyIconText()
         {
@@ -501,6 +502,8 @@ namespace RALSAFEN.SdKp.Client
             {
                 return;
             }
+            // A reload replaces the live channel, so the previous one is closed first.
+            Client?.Close();
             Client = new ChatClient1(this, form1);
             LoalLog.Write("[实时通信]：开始连接.2");
             Client.ConnectAsync();

@@ -100,8 +100,8 @@ namespace RALSAFEN.SdKp.Client
                         string value = (string)this.Invoke(getScanTxt);
                         if (value.Length > 0)
                         {
-                            // Scanner_Process runs here on the scanner thread, not on the UI
-                            // thread.
+                            // Scanner_Process runs here on the scanner thread; it adds the row
+                            // on the UI thread.
                             Scanner_Process(value);
                         }
                     }
@@ -192,7 +192,10 @@ namespace RALSAFEN.SdKp.Client
                 var resp = req.GetResponse();
                 using (var stream = resp.GetResponseStream())
                 {
-                    return Image.FromStream(stream);
+                    // GDI+ reads the stream as long as the image lives, so a copy that needs none
+                    // is returned.
+                    using (var image = Image.FromStream(stream))
+                        return new Bitmap(image);
                 }
             }
             catch { }
@@ -251,7 +254,7 @@ namespace RALSAFEN.SdKp.Client
                             var imgCollection = listView_main_imageList.Images;
 
                             // If getImageByUrl returns null, the read of Width throws and the
-                            // catch below drops the entry without a message.
+                            // catch below logs it and drops the entry without sound or showing.
                             using (var tmpImage = getImageByUrl(WebApi.HttpServerUrl + reference_listArray[0]))
                             {
                                 // Height that gives the image the 113:160 shape of the ImageList,
@@ -284,6 +287,7 @@ namespace RALSAFEN.SdKp.Client
                                 // item takes the last image index. The removal code depends on
                                 // these three staying aligned.
                                 imgCollection.Add(newBmp);
+                                bmp.Dispose();
                             }
                             this.list.Add(WebApi.HttpServerUrl + reference_listArray[0]);
                             listView_main.BeginUpdate();
@@ -314,7 +318,11 @@ namespace RALSAFEN.SdKp.Client
                             listView_main.Items.Add(item);
                             listView_main.EndUpdate();
                         }
-                        catch { }
+                        catch (Exception ex)
+                        {
+                            LoalLog.Write("[实时通信]：接收图片异常 " + ex.Message);
+                            return;
+                        }
                     }
                     else
                     {
@@ -552,7 +560,7 @@ namespace RALSAFEN.SdKp.Client
                     // "{ProjectName}已启动".
                     if (this.iconForm == null || !this.iconForm.getNotifyIconText().Contains($"{ProjectName}已启动"))
                     {
-                        MessageBox.Show(this.iconForm.getNotifyIconText(), "信息", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        MessageBox.Show(this.iconForm?.getNotifyIconText(), "信息", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         return;
                     }
                     string[] ttJson = dataList[id];
@@ -639,7 +647,7 @@ namespace RALSAFEN.SdKp.Client
             // Keys shorter than 4 characters send no request.
             if (string.IsNullOrEmpty(searchKey) || searchKey.Length < 4) return;
             var dic = new Dictionary<string, string>() { { "keyword", searchKey } };
-            var result = WebApi.Get<List<TitleInfoDto>>(System.Configuration.ConfigurationManager.AppSettings["TitleSearchUrl"] + searchKey, null);
+            var result = WebApi.Get<List<TitleInfoDto>>(System.Configuration.ConfigurationManager.AppSettings["TitleSearchUrl"] + Uri.EscapeDataString(searchKey), null);
             this.panel_search.Visible = true;
             if (result == null || result.Count == 0)
             {
@@ -735,13 +743,16 @@ namespace RALSAFEN.SdKp.Client
         {
             // The background is filled even when Index is -1, which happens when the list is
             // empty.
-            e.Graphics.FillRectangle(new SolidBrush(e.BackColor), e.Bounds);
+            using (var back = new SolidBrush(e.BackColor))
+                e.Graphics.FillRectangle(back, e.Bounds);
             if (e.Index >= 0)
             {
                 StringFormat sFormat = new StringFormat();
                 sFormat.LineAlignment = StringAlignment.Center;
-                e.Graphics.DrawString(((ListBox)sender).Items[e.Index].ToString(),
-                    e.Font, new SolidBrush(e.ForeColor), e.Bounds, sFormat);
+                using (var fore = new SolidBrush(e.ForeColor))
+                    e.Graphics.DrawString(((ListBox)sender).Items[e.Index].ToString(),
+                        e.Font, fore, e.Bounds, sFormat);
+                sFormat.Dispose();
             }
             e.DrawFocusRectangle();
         }
@@ -857,16 +868,21 @@ namespace RALSAFEN.SdKp.Client
         {
             void fu(string[] dataArray)
             {
-                int id = dataList.Count + 1;
-                DataRow dr = dataTableInvoice.NewRow();
+                // The scanner thread and the server reply reach here off the UI thread, while the
+                // table is bound to the grid and dataList is shared with updateFpEnd.
+                this.Invoke(new Action(() =>
+                {
+                    long id = SnowflakeKeyGen.Id();
+                    DataRow dr = dataTableInvoice.NewRow();
 
-                dataList[id] = dataArray;
+                    dataList[id] = dataArray;
 
-                dr["Id"] = id;
-                dr["Name"] = dataArray[1];
-                dataTableInvoice.Rows.Add(dr);
-                player.PlaySync();
-                this.Show();
+                    dr["Id"] = id;
+                    dr["Name"] = dataArray[1];
+                    dataTableInvoice.Rows.Add(dr);
+                    player.PlaySync();
+                    this.Show();
+                }));
             }
 
             // Leading and trailing CR, LF and tab are removed, and tab runs collapse to a single

@@ -55,7 +55,7 @@ namespace RALSAFEN.SdKp.Client
                         var info = new
                         {
                             success = false,
-                            msg = string.Empty,
+                            message = string.Empty,
                             data = new
                             {
                                 storeid = 0,
@@ -110,6 +110,11 @@ namespace RALSAFEN.SdKp.Client
                             cb_remarks.SelectedIndex = info.data.remarksMustCreate ? 0 : 1;
 
                             lab_info.Visible = false;
+                        }
+                        else
+                        {
+                            lab_info.ForeColor = Color.Red;
+                            lab_info.Text = string.IsNullOrEmpty(info.message) ? "未找到门店信息！" : info.message;
                         }
                     }
                 }

@@ -57,7 +57,8 @@ namespace RALSAFEN.SdKp.Client
             try
             {
                 string strContext = WebApi.Post(WebApi.HttpServerUrl + "storeapi/parsing", parameters);
-                anonymousTypeObject3 = JsonConvert.DeserializeAnonymousType(strContext, anonymousTypeObject3);
+                // An empty reply deserializes to null and keeps the empty fields.
+                anonymousTypeObject3 = JsonConvert.DeserializeAnonymousType(strContext, anonymousTypeObject3) ?? anonymousTypeObject3;
             }
             catch
             {
@@ -76,6 +77,9 @@ namespace RALSAFEN.SdKp.Client
             // Submit is enabled only when a tax number came back; a name alone is not enough.
             if (string.IsNullOrEmpty(anonymousTypeObject3.ein))
             {
+                // A submit may have left its own text and colour on the label.
+                lab_err.Text = "解析失败，无效文本！";
+                lab_err.ForeColor = Color.Red;
                 lab_err.Visible = true;
             }
             else
@@ -188,7 +192,11 @@ namespace RALSAFEN.SdKp.Client
                         newImgLocation = new Point(oldW / 2 - newW / 2 + old.X, oldH / 2 - newH / 2 + old.Y);
                     }
                 }
+                Image replaced = img_view.Image;
                 img_view.Image = newImg;
+                // Each zoom step makes a new bitmap; the one it replaces is freed unless it is the
+                // loaded image kept in _tmpImg.
+                if (replaced != _tmpImg && replaced != newImg) replaced?.Dispose();
                 img_view.Width = resizeW;
                 img_view.Height = resizeH;
                 img_view.Location = newImgLocation;
@@ -470,8 +478,8 @@ namespace RALSAFEN.SdKp.Client
             {
                 // Encodes the image currently shown, including any zoom applied, not the file on
                 // disk.
-                Bitmap bmp = new(img_view.Image);
-                MemoryStream ms = new();
+                using Bitmap bmp = new(img_view.Image);
+                using MemoryStream ms = new();
                 bmp.Save(ms, System.Drawing.Imaging.ImageFormat.Jpeg);
                 byte[] arr = new byte[ms.Length];
                 ms.Position = 0;
@@ -481,7 +489,9 @@ namespace RALSAFEN.SdKp.Client
             }
             catch
             {
+                // No image or no encoding: nothing is sent.
                 panel_mask.Visible = false;
+                return;
             }
 
             Baidu_Ocr(parameters =>
@@ -538,8 +548,8 @@ namespace RALSAFEN.SdKp.Client
                     panel_mask.Visible = true;
                     try
                     {
-                        Bitmap bmp = new(img_view.Image);
-                        MemoryStream ms = new();
+                        using Bitmap bmp = new(img_view.Image);
+                        using MemoryStream ms = new();
                         bmp.Save(ms, System.Drawing.Imaging.ImageFormat.Jpeg);
                         byte[] arr = new byte[ms.Length];
                         ms.Position = 0;
@@ -626,6 +636,8 @@ namespace RALSAFEN.SdKp.Client
             {
                 lab_tip.Visible = false;
                 img_view.Load(fileDialog.FileName);
+                // Zooming back out to the box's size shows this image again.
+                _tmpImg = img_view.Image;
             }
         }
         private void img_view_MouseHover(object sender, EventArgs e)
@@ -735,7 +747,8 @@ namespace RALSAFEN.SdKp.Client
                         lab_err.Visible = true;
                         lab_err.Text = "发送成功！";
                         lab_err.ForeColor = Color.Green;
-                        // Pauses half a second before closing the form.
+                        // Paints the message, then pauses half a second before closing the form.
+                        lab_err.Refresh();
                         Thread.Sleep(500);
                         Close();
                     }

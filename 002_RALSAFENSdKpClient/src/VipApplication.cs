@@ -19,6 +19,7 @@ namespace RALSAFEN.SdKp.Client
                 lab_bstores.Text = store;
                 Graphics g = this.CreateGraphics();
                 var size = g.MeasureString(store, lab_bstores.Font).ToSize();
+                g.Dispose();
                 // Moves the closing label to where the measured store name ends, so the quote mark
                 // follows it directly.
                 lab_tr.Location = new System.Drawing.Point(size.Width + lab_bstores.Left, lab_tr.Location.Y);

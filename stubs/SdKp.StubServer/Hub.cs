@@ -61,7 +61,8 @@ namespace SdKp.StubServer
                     Json(context, new { Response = "pong" });
                     return;
                 case "abort":
-                    if (token != null) connections.TryRemove(token, out _);
+                    // The connection's open event stream ends at once, as the client waits for it.
+                    if (token != null && connections.TryRemove(token, out connection)) connection.Queue.Add(DropMarker);
                     context.Response.Close();
                     return;
                 case "send":

@@ -106,6 +106,10 @@ namespace SdKp.Tests
             Ui.Run(() => Click(grid, "填充", 0));
             Assert.True(Ui.MessageShown("使用时间已到期"));
             Assert.Equal(1, Ui.Run(() => list.dataTableInvoice.Rows.Count));
+            // Before the live channel hands the list its tray, the fill is refused the same way.
+            list.iconForm = null;
+            Ui.Run(() => Click(grid, "填充", 0));
+            Assert.Equal(1, Ui.Run(() => list.dataTableInvoice.Rows.Count));
             Ui.Run(() => Click(grid, "删除", 0));
             Assert.Equal(0, Ui.Run(() => list.dataTableInvoice.Rows.Count));
             Assert.Empty(list.dataList);
@@ -118,7 +122,7 @@ namespace SdKp.Tests
             Assert.False(Win32Ex.Send("甲", "1", "2", "3", "4", "5", out string err));
             Assert.Equal("请启动【开票软件】到【开票界面】", err);
 
-            string folder = Path.Combine(Directory.GetCurrentDirectory(), "files");
+            string folder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "files");
             Directory.CreateDirectory(folder);
             string helper = Path.Combine(folder, "tianchong.exe");
             File.WriteAllText(helper, "#!/bin/sh\nfor a in \"$@\"; do echo \"$a\"; done > \"$(dirname \"$0\")/args.txt\"\n");
@@ -128,14 +132,18 @@ namespace SdKp.Tests
             File.Delete(Path.Combine(folder, "args.txt"));
             using (var kp = Process.Start(fake, "30"))
             {
+                string cwd = Directory.GetCurrentDirectory();
                 try
                 {
+                    // Started from another working directory, the helper is still found.
+                    Directory.SetCurrentDirectory(Path.GetTempPath());
                     Assert.True(Win32Ex.Send("某\"公司", "9131", "上海", "021", "银行", "622\\", out err), err);
                     Assert.True(Ui.WaitFor(() => File.Exists(Path.Combine(folder, "args.txt")), 5000));
                     Assert.Equal(new[] { "某\"公司", "9131", "上海021", "银行622\\" }, File.ReadAllLines(Path.Combine(folder, "args.txt")));
                 }
                 finally
                 {
+                    Directory.SetCurrentDirectory(cwd);
                     kp.Kill();
                 }
             }

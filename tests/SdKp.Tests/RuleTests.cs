@@ -73,6 +73,12 @@ namespace SdKp.Tests
             Assert.Equal("661234567890-1-2", Ui.Run(() => Ui.Control<TextBox>(regist, "txt_bcode").Text));
             Assert.Equal("txt_bcode", Ui.Run(() => regist.ActiveControl.Name));
             Ui.Run(() => regist.Close());
+
+            // No server bcode and no plx held yet: registration opens too.
+            store.bcode = "";
+            Ui.Run(() => { var f = new IconForm(); f.Show(); return f; });
+            Assert.True(Ui.WaitFor(() => Application.OpenForms.OfType<RegistStore>().Any(x => x.Visible)));
+            Ui.Run(() => Application.OpenForms.OfType<RegistStore>().Last(x => x.Visible).Close());
         }
 
         [Fact]
@@ -88,6 +94,12 @@ namespace SdKp.Tests
             Assert.Equal(new[] { null, "乙公司", "9132", "北京", "010", "银行", "6222" }, Scan("乙公司\t9132\t北京\t010\t银行\t6222"));
             Assert.Equal(new[] { null, "丙公司", "9133", "广州", "020", "银行", "6223" }, Scan("丙公司\t9133\t广州 020\t银行 6223"));
             Assert.Equal(new[] { null, "丁公司", "", "", "", "", "" }, Scan("丁公司"));
+
+            // A scan after a deleted row gets an id of its own.
+            int count = list.dataList.Count;
+            Ui.Run(() => list.deleteFp(list.dataList.Keys.First()));
+            Scan("戊公司");
+            Assert.Equal(count, list.dataList.Count);
         }
 
         [Fact]

@@ -76,7 +76,7 @@ namespace RALSAFEN.SdKp.Client.Api
             {
                 if (_IEControlsURL == null)
                 {
-                    _IEControlsURL = System.Configuration.ConfigurationManager.AppSettings["BaiWang_IEControlsURL"];
+                    _IEControlsURL = System.Configuration.ConfigurationManager.AppSettings["BaiWang_IEControlsURL"] ?? string.Empty;
                     var a= _IEControlsURL.IndexOf("#");
                     var b = _IEControlsURL.IndexOf("?");
                     if (a > -1 || b>-1)

@@ -130,6 +130,13 @@ namespace RALSAFEN.SdKp.Client.Api
             StopRectTimer.Enabled = screenEdgeHide;
         }
 
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            // A closed form stops the edge check; OnShown starts it again.
+            StopRectTimer.Stop();
+            base.OnFormClosed(e);
+        }
+
         /// <summary>
         /// 屏幕边缘检测定时器
         /// </summary>

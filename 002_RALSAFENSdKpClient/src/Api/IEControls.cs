@@ -30,16 +30,16 @@ namespace RALSAFEN.SdKp.Client.Api
             {
                 // Only the nearest "pagecontent" ancestor decides: its parent must be visible and
                 // carry both the "page" and "unitBox" classes.
-                if (p.className.ToLower() == "pagecontent")
+                if (p.className?.ToLower() == "pagecontent")
                 {
                     p = p.parentElement;
                     if (p != null)
                     {
-                        if (p.style.display.ToLower().Contains("none"))
+                        if ((p.style.display ?? "").ToLower().Contains("none"))
                         {
                             return false;
                         }
-                        return pagePattern.IsMatch(p.className) && unitBoxPattern.IsMatch(p.className);
+                        return pagePattern.IsMatch(p.className ?? "") && unitBoxPattern.IsMatch(p.className ?? "");
                     }
                 }
             } while ((p = p.parentElement) != null);

@@ -26,6 +26,7 @@ namespace RALSAFEN.SdKp.Client.Api
             set { _BorderColor = value; }
         }
 
+        private System.Drawing.Color _FillColor = System.Drawing.Color.Transparent;
         private int _BorderRadius = 4;
         [System.ComponentModel.Browsable(true), System.ComponentModel.Category("外观"), System.ComponentModel.Description("边框圆角"), System.ComponentModel.DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Visible), System.ComponentModel.DefaultValue(4)]
         public int BorderRadius
@@ -49,10 +50,12 @@ namespace RALSAFEN.SdKp.Client.Api
             System.Drawing.Rectangle rect = new System.Drawing.Rectangle(this.Margin.Left, this.Margin.Top, this.Width - this.Margin.Left - this.Margin.Right, this.Height - this.Margin.Top - this.Margin.Bottom);
             RoundRectangle rrect = new RoundRectangle(rect, this.BorderRadius);
 
-            var color = this.BackColor;
+            // The chosen colour is kept, because BackColor is made transparent below.
+            if (this.BackColor != System.Drawing.Color.Transparent) _FillColor = this.BackColor;
+            var color = _FillColor;
             // Same RGB as BackColor, fading from alpha 188 to opaque 255.
             GDIHelper.FillPath(g, rrect, System.Drawing.Color.FromArgb(188,color.R, color.G, color.B), System.Drawing.Color.FromArgb(255, color.R, color.G, color.B));
-            // Must follow the read of BackColor above, because later paints read the new value.
+            // Must follow the read of BackColor above; later paints fill with _FillColor.
             this.BackColor = System.Drawing.Color.Transparent;
             GDIHelper.DrawPathBorder(g, rrect, System.Drawing.Color.Red);
             GDIHelper.DrawPathOuterBorder(g, rrect, this.BorderColor);

@@ -314,10 +314,9 @@ namespace RALSAFEN.SdKp.Client.Api {
                         if (controls.UsePython) {
                             using (Process process = new Process()) {
                                 try {
-                                    // The helper is resolved against the current working
-                                    // directory, not the executable's folder, so a changed working
-                                    // directory makes Start throw.
-                                    string curPath = Directory.GetCurrentDirectory();
+                                    // The helper is resolved against the program's folder, whatever
+                                    // the working directory.
+                                    string curPath = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('\\', '/');
                                     var name=controls.Sblx == SblxEnum.NewsKp ? "tianchong.exe" : "tianchong_uk.exe";
                                     ProcessStartInfo start = new ProcessStartInfo(curPath + @"\files\" + name);
                                     start.UseShellExecute = false;
@@ -352,6 +351,7 @@ namespace RALSAFEN.SdKp.Client.Api {
                     }
                 }
                 catch (Exception ex) {
+                    Err = ex.Message;
                     LoalLog.Write(ex.Message, 0);
                 }
                 return false;

@@ -131,12 +131,12 @@ namespace MS.Automation
         }
 
         /// <summary>
-        /// Returns a new wrapper, and this one is left unchanged. Exceptions from the predicate are
-        /// not caught here, unlike the constructor filter.
+        /// Returns a new wrapper, and this one is left unchanged. As in the constructor filter, a
+        /// predicate that throws counts as no match.
         /// </summary>
         public UIAutomation Filter(Predicate<AutomationElement> match)
         {
-            return new UIAutomation(ElementExs.FindAll(match));
+            return new UIAutomation(ElementExs.FindAll(x => { try { return match(x); } catch { return false; } }));
         }
 
         /// <summary>
