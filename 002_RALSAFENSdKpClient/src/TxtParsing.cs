@@ -256,13 +256,15 @@ namespace RALSAFEN.SdKp.Client
         private void FormDesign_KeyDown(Keys keyCode, PreviewKeyDownEventArgs e)
         {
             // Ctrl+V pastes an image; Alt+Up and Alt+Down zoom by the same step as the context
-            // menu, centred on the box.
+            // menu, centred on the box. Each key is taken as the box's own input, so the context
+            // menu's shortcut for it does not run it a second time.
             switch (e.Control)
             {
                 case true:
                     switch (keyCode)
                     {
                         case Keys.V:
+                            e.IsInputKey = true;
                             Img_Paste();
                             break;
                     }
@@ -274,9 +276,11 @@ namespace RALSAFEN.SdKp.Client
                     switch (keyCode)
                     {
                         case Keys.Up:
+                            e.IsInputKey = true;
                             ImgInvoke(120, Point.Empty);
                             break;
                         case Keys.Down:
+                            e.IsInputKey = true;
                             ImgInvoke(-120, Point.Empty);
                             break;
                     }
