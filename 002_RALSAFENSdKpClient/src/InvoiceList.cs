@@ -747,12 +747,11 @@ namespace RALSAFEN.SdKp.Client
                 e.Graphics.FillRectangle(back, e.Bounds);
             if (e.Index >= 0)
             {
-                StringFormat sFormat = new StringFormat();
+                using StringFormat sFormat = new StringFormat();
                 sFormat.LineAlignment = StringAlignment.Center;
                 using (var fore = new SolidBrush(e.ForeColor))
                     e.Graphics.DrawString(((ListBox)sender).Items[e.Index].ToString(),
                         e.Font, fore, e.Bounds, sFormat);
-                sFormat.Dispose();
             }
             e.DrawFocusRectangle();
         }
