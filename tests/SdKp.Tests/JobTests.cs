@@ -129,8 +129,22 @@ namespace SdKp.Tests
             string fake = Path.Combine(Path.GetTempPath(), "newskkp");
             File.Copy("/bin/sleep", fake, true);
             Process.Start("chmod", $"+x \"{helper}\" \"{fake}\"").WaitForExit();
+            // A process forked elsewhere in the meantime can hold a file just written open for a
+            // moment, and then it won't run yet, so both are started until they do.
+            Process kp = null;
+            bool ready = false;
+            for (int i = 0; i < 50 && !ready; i++)
+            {
+                using (var run = Process.Start(new ProcessStartInfo(helper) { UseShellExecute = false }))
+                {
+                    run.WaitForExit();
+                    kp = Process.Start(new ProcessStartInfo(fake, "30") { UseShellExecute = false });
+                    ready = !kp.WaitForExit(300) && run.ExitCode == 0;
+                    if (!ready && !kp.HasExited) kp.Kill();
+                }
+            }
             File.Delete(Path.Combine(folder, "args.txt"));
-            using (var kp = Process.Start(fake, "30"))
+            using (kp)
             {
                 string cwd = Directory.GetCurrentDirectory();
                 try
