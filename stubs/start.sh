@@ -5,7 +5,7 @@ set -e
 cd "$(dirname "$0")/.."
 dotnet build SdKp.sln -v q -nologo
 stub=stubs/SdKp.StubServer/bin/Debug/net48
-client=002_RALSAFENSdKpClient/bin/Debug/net48
+client=RALSAFEN.SdKp.Client/bin/Debug/net48
 (cd "$stub" && exec mono SdKp.StubServer.exe 5080 "${UPDATE_VERSION:-1.0.0}") &
 server=$!
 trap 'kill $server' EXIT

@@ -8,8 +8,8 @@ using Xunit;
 namespace SdKp.Tests
 {
     /// <summary>
-    /// The selector engine of 001_MS on a tree of stand-in elements. UIAutomation itself makes a
-    /// UIA3Automation when its type loads, which needs COM, so the engine is called as its Find does.
+    /// The selector engine of MS.Automation on a tree of stand-in elements. UIAutomation itself makes
+    /// a UIA3Automation when its type loads, which needs COM, so the engine is called as its Find does.
     /// </summary>
     public class SelectorTests
     {
