@@ -3,7 +3,7 @@ using FlaUI.Core.AutomationElements.Infrastructure;
 using System.Collections.Generic;
 namespace FlaUI.Core.AutomationElements.Infrastructure
 {
-    public static class AutomationElementtensions
+    public static class AutomationElementExtensions
     {
         /// <summary>
         /// Hands selector parsing and matching to ExpressionManager. The result replaces the FlaUI
