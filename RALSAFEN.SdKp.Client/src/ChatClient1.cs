@@ -69,7 +69,7 @@ namespace RALSAFEN.SdKp.Client
                 this.timer.Enabled = false;
                 if (Connection == null || Connection.State == ConnectionState.Disconnected)
                 {
-                    LoalLog.Write("[实时通信]：开始连接.1");
+                    LocalLog.Write("[实时通信]：开始连接.1");
                     ConnectAsync();
                 }
                 else if (Connection.State == ConnectionState.Reconnecting)
@@ -81,7 +81,7 @@ namespace RALSAFEN.SdKp.Client
                     }
                     catch (Exception e)
                     {
-                        LoalLog.Write("[实时通信]：Start失败 " + e.Message);
+                        LocalLog.Write("[实时通信]：Start失败 " + e.Message);
                     }
                 }
             }
@@ -112,7 +112,7 @@ namespace RALSAFEN.SdKp.Client
                     
                     //发送
                     HubProxy.Invoke("sendTo", new object[] { msg }).Wait();
-                    LoalLog.Write("[实时通信]：发送消息给["+msg.T+"]");
+                    LocalLog.Write("[实时通信]：发送消息给["+msg.T+"]");
                 }
                 form1.updateFpEnd(invoice);
             }
@@ -140,17 +140,17 @@ namespace RALSAFEN.SdKp.Client
             // are swallowed.
             Close();
             NetTimer();
-            LoalLog.Write("[实时通信]：开始连接4." + ClientName);
+            LocalLog.Write("[实时通信]：开始连接4." + ClientName);
             Connection = new HubConnection(ServerURI, "c=" + ClientName, false);
             Connection.Closed += Connection_Closed;
             Connection.Error += Connection_Error;
             HubProxy = Connection.CreateHubProxy(HubName);
             
-            LoalLog.Write("[实时通信]：开始连接3.");
+            LocalLog.Write("[实时通信]：开始连接3.");
             HubProxy.On<Message1>("receiveMessage", message =>
                 Task.Factory.StartNew(() =>
                 {
-                    LoalLog.Write("[实时通信]：接收消息[" + message.C + "][" + message.R + "] " + message.M);
+                    LocalLog.Write("[实时通信]：接收消息[" + message.C + "][" + message.R + "] " + message.M);
                     try
                     {
                         // The hub can deliver messages meant for other clients, so only those
@@ -162,11 +162,11 @@ namespace RALSAFEN.SdKp.Client
                     }
                     catch (Exception e)
                     {
-                        LoalLog.Write("[实时通信]：接收消息异常[" + message.C + "] " + e.Message);
+                        LocalLog.Write("[实时通信]：接收消息异常[" + message.C + "] " + e.Message);
                     }
                 }));
 
-            LoalLog.Write("[实时通信]：开始连接.");
+            LocalLog.Write("[实时通信]：开始连接.");
             try
             {
                 // Blocks until the start finishes; on failure chatClient1Connected stays false and
@@ -176,10 +176,10 @@ namespace RALSAFEN.SdKp.Client
             }
             catch (Exception e)
             {
-                LoalLog.Write("[实时通信]：Start失败 " + e.Message + e.StackTrace);
+                LocalLog.Write("[实时通信]：Start失败 " + e.Message + e.StackTrace);
                 return;
             }
-            LoalLog.Write("[实时通信]：Start成功.");
+            LocalLog.Write("[实时通信]：Start成功.");
         }
 
         public bool Connection_Check()

@@ -505,7 +505,7 @@ namespace RALSAFEN.SdKp.Client
             // A reload replaces the live channel, so the previous one is closed first.
             Client?.Close();
             Client = new ChatClient1(this, form1);
-            LoalLog.Write("[实时通信]：开始连接.2");
+            LocalLog.Write("[实时通信]：开始连接.2");
             Client.ConnectAsync();
 
             form1.Show();

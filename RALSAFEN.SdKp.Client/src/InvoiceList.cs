@@ -320,7 +320,7 @@ namespace RALSAFEN.SdKp.Client
                         }
                         catch (Exception ex)
                         {
-                            LoalLog.Write("[实时通信]：接收图片异常 " + ex.Message);
+                            LocalLog.Write("[实时通信]：接收图片异常 " + ex.Message);
                             return;
                         }
                     }
@@ -391,7 +391,7 @@ namespace RALSAFEN.SdKp.Client
                 }
                 catch (Exception ex)
                 {
-                    LoalLog.Write("[实时通信]：接收发票抬头异常 " + ex.Message);
+                    LocalLog.Write("[实时通信]：接收发票抬头异常 " + ex.Message);
                 }
             }));
         }

@@ -42,7 +42,7 @@ namespace RALSAFEN.SdKp.Client.Api
             }
             catch (Exception ex)
             {
-                LoalLog.Write("[WebApi]：" + url + " " + ex.Message);
+                LocalLog.Write("[WebApi]：" + url + " " + ex.Message);
                 return null;
             }
         }
@@ -61,7 +61,7 @@ namespace RALSAFEN.SdKp.Client.Api
             }
             catch (Exception ex)
             {
-                LoalLog.Write("[WebApi]：" + url + " " + ex.Message);
+                LocalLog.Write("[WebApi]：" + url + " " + ex.Message);
                 return default(T);
             }
         }
@@ -73,7 +73,7 @@ namespace RALSAFEN.SdKp.Client.Api
         {
             if (CommonTools.Debug)
             {
-                LoalLog.Write(title + " " + string.Join("，", fields.Select(x => x.Key + "：" + x.Value)), level);
+                LocalLog.Write(title + " " + string.Join("，", fields.Select(x => x.Key + "：" + x.Value)), level);
             }
         }
 

@@ -220,7 +220,7 @@ namespace RALSAFEN.SdKp.Client.Api {
                         // so hidden ones are not counted.
                         if (txts == null || txts.Count == 0) {
                             using (UIAutomation tabItem = automation.Find("Window.Window Edit.TextBox")) {
-                                LoalLog.Write("Window.Window Edit.TextBox:" + tabItem.Count.ToString(),100);
+                                LocalLog.Write("Window.Window Edit.TextBox:" + tabItem.Count.ToString(),100);
                                 tabItem.ForEach(x => {
                                     if (!x.IsOffscreen) {
                                         if (txts == null) {
@@ -334,7 +334,7 @@ namespace RALSAFEN.SdKp.Client.Api {
                                 }
                                 catch (Exception ex) {
                                     Err = "请确认已启动【开票软件】到【开票界面】(Python)";
-                                    LoalLog.Write("Python调用失败:"+ex.Message, 0);
+                                    LocalLog.Write("Python调用失败:"+ex.Message, 0);
                                     return false;
                                 }
                                 finally {
@@ -352,7 +352,7 @@ namespace RALSAFEN.SdKp.Client.Api {
                 }
                 catch (Exception ex) {
                     Err = ex.Message;
-                    LoalLog.Write(ex.Message, 0);
+                    LocalLog.Write(ex.Message, 0);
                 }
                 return false;
             }

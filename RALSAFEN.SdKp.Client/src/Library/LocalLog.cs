@@ -6,7 +6,7 @@ namespace RALSAFEN.SdKp.Client.Library
     /// <summary>
     /// Appends one time-stamped line a call to log.txt beside the program.
     /// </summary>
-    public static class LoalLog
+    public static class LocalLog
     {
         private static readonly object _lock = new object();
 
