@@ -205,7 +205,7 @@ namespace RALSAFEN.SdKp.Client
 
         public new void Show()
         {
-            if (StopAanhor > 0)
+            if (StopAnchor > 0)
             {
                 Point point = ShowTopPoint();
                 this.SetBounds(point.X - 125, point.Y + 25, this.initSize.Width, this.initSize.Height);

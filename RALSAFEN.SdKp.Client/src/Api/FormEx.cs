@@ -112,17 +112,17 @@ namespace RALSAFEN.SdKp.Client.Api
             //初始化屏幕边缘检测定时器
             var v = System.Configuration.ConfigurationManager.AppSettings["ScreenEdgeHide"];
             screenEdgeHide = v == "true" || v == "yes" || v == "on" || v == "1";
-            StopRectTimer.Tick += timer1_Tick;
+            StopRectTimer.Tick += StopRectTimer_Tick;
             StopRectTimer.Interval = 100;
         }
         public BStores bll = null;
         public string version_old = "1.0.0";
         public string version_new = "1.0.0";
-        public string unknow_usb_tip = "未检测到税控设备，请启动开票软件并进入到开票功能界面，或者联系“优E票”官方客服（电话：000-0000 0000，QQ：10000000）， 我们将为您提供远程协助。";
+        public string unknown_usb_tip = "未检测到税控设备，请启动开票软件并进入到开票功能界面，或者联系“优E票”官方客服（电话：000-0000 0000，QQ：10000000）， 我们将为您提供远程协助。";
 
         public bool screenEdgeHide =false;  //检测窗体是否自动贴边
         System.Windows.Forms.Timer StopRectTimer = new System.Windows.Forms.Timer();
-        internal AnchorStyles StopAanhor = AnchorStyles.None;
+        internal AnchorStyles StopAnchor = AnchorStyles.None;
 
         protected override void OnShown(EventArgs e)
         {
@@ -140,14 +140,14 @@ namespace RALSAFEN.SdKp.Client.Api
         /// <summary>
         /// 屏幕边缘检测定时器
         /// </summary>
-        private void timer1_Tick(object sender, EventArgs e)
+        private void StopRectTimer_Tick(object sender, EventArgs e)
         {
             //如果鼠标进入，显示窗体    
             var rect = new Rectangle(this.Left, this.Top, this.Width, this.Height);
             bool isInRect = rect.Contains(Cursor.Position);
             if (isInRect)
             {
-                switch (StopAanhor)
+                switch (StopAnchor)
                 {
                     case AnchorStyles.Top:
                         this.Location = new Point(this.Location.X, 0); break;
@@ -159,7 +159,7 @@ namespace RALSAFEN.SdKp.Client.Api
             }
             else
             {
-                switch (StopAanhor)
+                switch (StopAnchor)
                 {
                     case AnchorStyles.Top:
                         this.Location = new Point(this.Location.X, 2 - this.Height); break;
@@ -174,32 +174,31 @@ namespace RALSAFEN.SdKp.Client.Api
         /// <summary>
         /// 计算停靠模式
         /// </summary>
-        private void mStopAnhor()
+        private void mStopAnchor()
         {
             //计算所停靠边缘
             if (this.Top <= GUIDE_DISTANCE)
             {
-                StopAanhor = AnchorStyles.Top;
+                StopAnchor = AnchorStyles.Top;
             }
             else if (this.Left <= GUIDE_DISTANCE)//计算所停靠边缘
             {
-                StopAanhor = AnchorStyles.Left;
+                StopAnchor = AnchorStyles.Left;
             }
             else if (this.Left >= (Screen.PrimaryScreen.Bounds.Width - this.Width))
             {
-                StopAanhor = AnchorStyles.Right;
+                StopAnchor = AnchorStyles.Right;
             }
             else
             {
-                StopAanhor = AnchorStyles.None;
-                return;
+                StopAnchor = AnchorStyles.None;
             }
         }
 
 
         protected override void OnLocationChanged(EventArgs e)
         {
-            mStopAnhor();
+            mStopAnchor();
             base.OnLocationChanged(e);
         }
 
