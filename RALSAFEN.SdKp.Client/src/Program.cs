@@ -60,13 +60,13 @@ namespace RALSAFEN.SdKp.Client
             }
             else
             {
-                Reigist();//注册
+                Register();//注册
             }
         }
 
 
         #region 动作
-        public static void Reigist()
+        public static void Register()
         {
 
             RegistStore form = new RegistStore();

@@ -111,7 +111,7 @@ namespace RALSAFEN.SdKp.Client
             {
                 Program.OpenChatAndInvoice(true);
             }
-            // Program.Reigist runs its message loop on this window, so it is hidden, not closed.
+            // Program.Register runs its message loop on this window, so it is hidden, not closed.
             Hide();
         }
 
