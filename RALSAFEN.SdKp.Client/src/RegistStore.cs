@@ -21,10 +21,10 @@ namespace RALSAFEN.SdKp.Client
         }
 
         /// <summary>
-        /// Fills the boxes from data, the bcode box from skpbh, kpjh and plx. With flag true, the box
+        /// Fills the boxes from data, the bcode box from skpbh, kpjh and plx. With focus true, the box
         /// named by key gets the focus so the user can correct it.
         /// </summary>
-        public void SetDataText(Dictionary<string, string> data, string key, bool flag)
+        public void SetDataText(Dictionary<string, string> data, string key, bool focus)
         {
             string Value(string k) => data.TryGetValue(k, out string v) ? v ?? string.Empty : string.Empty;
             txt_name.Text = Value("name");
@@ -33,7 +33,7 @@ namespace RALSAFEN.SdKp.Client
             txt_linkman.Text = Value("linkman");
             txt_phone.Text = Value("phone");
             txt_address.Text = Value("address");
-            if (flag)
+            if (focus)
             {
                 var box = panel_wrap.Controls.OfType<TextBox>().FirstOrDefault(x => x.Name == "txt_" + key);
                 if (box != null)

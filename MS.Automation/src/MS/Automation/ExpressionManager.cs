@@ -291,7 +291,7 @@ namespace MS.Automation
             //匹配结果
             Match matchResult = null;
             //开始循环之前是否已经处理过匹配
-            bool flag = false;
+            bool matched = false;
             //剩余查询语句
             string unmatchString = selector;
             //选择器Token
@@ -302,11 +302,11 @@ namespace MS.Automation
             while (unmatchString.Length > 0)
             {
                 // 如果已处理过匹配则匹配逗号
-                if (!flag || (matchResult = RegexManager.Comma.Match(unmatchString)) != null)
+                if (!matched || (matchResult = RegexManager.Comma.Match(unmatchString)) != null)
                 {
-                    if (!flag || matchResult.Success)
+                    if (!matched || matchResult.Success)
                     {
-                        if (flag && matchResult.Success)
+                        if (matched && matchResult.Success)
                             //从剩余查询语句中移除逗号
                             unmatchString = unmatchString.Substring(matchResult.Value.Length);
                         //添加Token
@@ -315,11 +315,11 @@ namespace MS.Automation
                 }
                 // Reset so the loop ends once a pass matches neither a combinator nor a selector
                 // token.
-                flag = false;
+                matched = false;
                 //匹配分隔符
                 if ((matchResult = RegexManager.Combinators.Match(unmatchString)) != null && matchResult.Success)
                 {
-                    flag = true;
+                    matched = true;
                     // Type holds the combinator character itself, " " or ">", which later chooses
                     // Descendants or Children.
                     tokens.Add(new Token { Value = matchResult.Value, Type = matchResult.Groups[1].Value });
@@ -331,14 +331,14 @@ namespace MS.Automation
                 {
                     if ((matchResult = key.Value.Match(unmatchString)) != null && matchResult.Success)
                     {
-                        flag = true;
+                        matched = true;
                         tokens.Add(new Token { Value = matchResult.Value, Type = key.Key, Matches = matchResult.Groups });
                         //从剩余查询语句中移除关键字
                         unmatchString = unmatchString.Substring(matchResult.Value.Length);
                     }
                 }
                 //如果不继续匹配，则退出循环
-                if (!flag)
+                if (!matched)
                     break;
             }
             //如果匹配不成功，则抛出异常
@@ -416,7 +416,7 @@ namespace MS.Automation
         /// </summary>
         /// <param name="tokens">词法单元(无序)</param>
         /// <returns></returns>
-        private static Func<AutomationElement, List<AutomationElement>> CreateAutomationExpressionFromTonkens(List<Token> tokens)
+        private static Func<AutomationElement, List<AutomationElement>> CreateAutomationExpressionFromTokens(List<Token> tokens)
         {
             //当前token
             Token token = null;
@@ -508,7 +508,7 @@ namespace MS.Automation
             foreach (List<Token> tokens in selectorGroup)
             {
                 //添加对应选择器处理表达式
-                gs.Add(CreateAutomationExpressionFromTonkens(tokens));
+                gs.Add(CreateAutomationExpressionFromTokens(tokens));
             }
 
             // A selector without commas is not stored in keyValues, so it is rebuilt on each call,
