@@ -18,8 +18,8 @@ namespace RALSAFEN.SdKp.Client
         private System.Timers.Timer timer;
         private IHubProxy HubProxy { get; set; }
         public HubConnection Connection { get; set; }
-        public IconForm form0=null;
-        public InvoiceList form1 = null;
+        public IconForm iconForm=null;
+        public InvoiceList invoiceList = null;
         public BStores bll = null;
         string ClientName = "";//当前连接客户信息
         string ServerURI = ConfigurationManager.AppSettings["Chat1ProxyUrl"];
@@ -29,15 +29,15 @@ namespace RALSAFEN.SdKp.Client
         /// <summary>
         /// 构造函数
         /// </summary>
-        public ChatClient1(IconForm form0, InvoiceList form1)
+        public ChatClient1(IconForm iconForm, InvoiceList invoiceList)
         {
-            form1.iconForm = form0;
-            this.form0 = form0;
-            this.form1 = form1; 
+            invoiceList.iconForm = iconForm;
+            this.iconForm = iconForm;
+            this.invoiceList = invoiceList; 
             bll = new BStores();
             // The client name goes into the query string as "c=..." and is matched against
             // message.T, so the store id and encoded code must be known when this runs.
-            ClientName = "FEI-SdKp-Store-" + bll.Storeid() + "-" + (form0.disc != null && form0.disc.ContainsKey("code") ? HttpHelper.Encode(form0.disc["code"] ?? "") : "");
+            ClientName = "FEI-SdKp-Store-" + bll.Storeid() + "-" + (iconForm.disc != null && iconForm.disc.ContainsKey("code") ? HttpHelper.Encode(iconForm.disc["code"] ?? "") : "");
         }
         private void NetTimer()
         {
@@ -114,7 +114,7 @@ namespace RALSAFEN.SdKp.Client
                     HubProxy.Invoke("sendTo", new object[] { msg }).Wait();
                     LocalLog.Write("[实时通信]：发送消息给["+msg.T+"]");
                 }
-                form1.updateFpEnd(invoice);
+                invoiceList.updateFpEnd(invoice);
             }
             else if (message.R.StartsWith("mbxx"))
             {
@@ -122,12 +122,12 @@ namespace RALSAFEN.SdKp.Client
                 var msg = message.M;
                 if (!string.IsNullOrWhiteSpace(msg))
                 {
-                    form0.MBXX(msg, message.R);
+                    iconForm.MBXX(msg, message.R);
                 }
             }
             else if (message.R.StartsWith("check_updater"))
             {
-                form0.Check_Updater(false);
+                iconForm.Check_Updater(false);
             }
         }
         /// <summary>
@@ -135,7 +135,7 @@ namespace RALSAFEN.SdKp.Client
         /// </summary>
         public void ConnectAsync()
         {
-            form1.chatClient1Connected = false;
+            invoiceList.chatClient1Connected = false;
             // Stops any previous connection before a new one replaces it; failures while stopping
             // are swallowed.
             Close();
@@ -172,7 +172,7 @@ namespace RALSAFEN.SdKp.Client
                 // Blocks until the start finishes; on failure chatClient1Connected stays false and
                 // the timer is not enabled here.
                 Connection.Start().Wait();
-                form1.chatClient1Connected = true;
+                invoiceList.chatClient1Connected = true;
             }
             catch (Exception e)
             {

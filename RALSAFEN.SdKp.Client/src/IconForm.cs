@@ -41,7 +41,7 @@ namespace RALSAFEN.SdKp.Client
         private ToolStripMenuItem mi_about;
         private ToolStripMenuItem mi_exit;
         private ToolStripMenuItem mi_cz;
-        public InvoiceList form1 = null;
+        public InvoiceList invoiceList = null;
         private ToolStripMenuItem mi_share;
         private ToolStripMenuItem mi_bdkpr;
         private ToolStripMenuItem mi_config;
@@ -59,7 +59,7 @@ namespace RALSAFEN.SdKp.Client
 
             // Both forms are created up front, so the start signal and the menu handlers can call
             // Show on them at any time.
-            form1 = new InvoiceList();
+            invoiceList = new InvoiceList();
             czForm = new CzForm();
 
             // The wait never times out (-1). Because executeOnlyOnce is false, the callback runs
@@ -74,20 +74,20 @@ namespace RALSAFEN.SdKp.Client
         private void OnProgramStarted(object state, bool timedOut)
         {
             // The callback arrives on a pool thread, so it re-enters itself on the UI thread
-            // before touching form1.
+            // before touching invoiceList.
             if (InvokeRequired)
             {
                 Invoke(new WaitOrTimerCallback(OnProgramStarted), state, timedOut);
                 return;
             }
-            form1.Show();
+            invoiceList.Show();
         }
         
         public void ReLoad()
         {
             // Same sequence as on load, including a new live-channel connection.
             IconForm_InitMenu(true, ()=> {
-                form1.Load_Config();
+                invoiceList.Load_Config();
             }, CommonTools.CheckPan);
         }
         /// <summary>
@@ -155,7 +155,7 @@ namespace RALSAFEN.SdKp.Client
             showBalloonTipNotify("提示", $"正在连接{ProjectName}服务.", ToolTipIcon.None, false, 200);
             Check_Updater(true);
             IconForm_InitMenu(true, ()=> {
-                form1.Load_Config();
+                invoiceList.Load_Config();
             }, CommonTools.CheckPan);
         }
 
@@ -239,8 +239,8 @@ namespace RALSAFEN.SdKp.Client
 
                         }
                         // Unless plx is "11", a missing server bcode or one that differs from
-                        // BCode.Get() opens registration instead. In that case form1.disc is not
-                        // set and neither the channel nor the list is opened.
+                        // BCode.Get() opens registration instead. In that case invoiceList.disc is
+                        // not set and neither the channel nor the list is opened.
                         if ((!disc.ContainsKey("plx") || !disc["plx"].Equals("11")) && (resObj.bcode == null || resObj.bcode != BCode.Get()))
                         {
                             if (!disc.ContainsKey("name"))
@@ -269,7 +269,7 @@ namespace RALSAFEN.SdKp.Client
                             iv.Show();
                             return;
                         }
-                        form1.disc = disc;
+                        invoiceList.disc = disc;
                         if (resObj.bstoreOtherInfo.Length != 0)
                         {
                             // The first other-info entry must echo the local store id and key.
@@ -504,11 +504,11 @@ namespace RALSAFEN.SdKp.Client
             }
             // A reload replaces the live channel, so the previous one is closed first.
             Client?.Close();
-            Client = new ChatClient1(this, form1);
+            Client = new ChatClient1(this, invoiceList);
             LocalLog.Write("[实时通信]：开始连接.2");
             Client.ConnectAsync();
 
-            form1.Show();
+            invoiceList.Show();
         }
         private void mi_cz_Click(object sender, EventArgs e)
         {
@@ -537,7 +537,7 @@ namespace RALSAFEN.SdKp.Client
         }
         private void mi_showiv_Click(object sender, EventArgs e)
         {
-            form1.Show();
+            invoiceList.Show();
         }
 
         private void Mi_reconnect_Click(object sender, EventArgs e)
@@ -576,7 +576,7 @@ namespace RALSAFEN.SdKp.Client
             string batFilepath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "bat.txt");
             StreamWriter sw = new StreamWriter(batFilepath);
 
-            foreach (var v in form1?.dataList)
+            foreach (var v in invoiceList?.dataList)
             {
                 sw.WriteLine(JsonConvert.SerializeObject(v.Value.Take(11)));
             }
@@ -584,7 +584,7 @@ namespace RALSAFEN.SdKp.Client
 
             showBalloonTipNotify("提示", "程序即将退出,请稍等...", ToolTipIcon.None, false, 200);
 
-            form1?.Hide();
+            invoiceList?.Hide();
             sw.Close();
             Client?.Close();
             Application.ExitThread();
@@ -596,13 +596,13 @@ namespace RALSAFEN.SdKp.Client
             // ContextMenuStrip.
             if (e.Button == MouseButtons.Left)
             {
-                form1.Show();
+                invoiceList.Show();
             }
         }
 
         private void mi_config_Click(object sender, EventArgs e)
         {
-            SettingsForm settingsForm = new SettingsForm(form1);
+            SettingsForm settingsForm = new SettingsForm(invoiceList);
             settingsForm.Show();
         }
 

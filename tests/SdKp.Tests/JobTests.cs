@@ -74,13 +74,13 @@ namespace SdKp.Tests
         {
             var tray = Ui.Tray();
             Ui.Push(ClientName(tray), "fptt", Fptt("北京样本科技有限公司", "91110000MA2B000002"));
-            Assert.True(Ui.WaitFor(() => tray.form1.dataList.Values.Any(x => x[1] == "北京样本科技有限公司")));
+            Assert.True(Ui.WaitFor(() => tray.invoiceList.dataList.Values.Any(x => x[1] == "北京样本科技有限公司")));
             Assert.Contains(Ui.Server.Hub.Routed, x => x.Contains($"{ClientName(tray)} -> buyer") && x.EndsWith("fptt: received"));
 
             // A dropped stream: the client reconnects and gets what was sent meanwhile.
             Ui.Server.Hub.Drop();
             Ui.Push(ClientName(tray), "fptt", Fptt("断线后公司", "91110000MA2B000003"));
-            Assert.True(Ui.WaitFor(() => tray.form1.dataList.Values.Any(x => x[1] == "断线后公司")));
+            Assert.True(Ui.WaitFor(() => tray.invoiceList.dataList.Values.Any(x => x[1] == "断线后公司")));
 
             Ui.Push(ClientName(tray), "mbxx", "系统通知：明天维护");
             Assert.True(Ui.MessageShown("系统通知：明天维护"));
@@ -92,7 +92,7 @@ namespace SdKp.Tests
         public void Job04_PendingListColumnsDeleteAndTheFillRefusedWhileExpired()
         {
             var tray = Ui.Tray();
-            var list = tray.form1;
+            var list = tray.invoiceList;
             var config = new { storeid = tray.disc["storeid"], phoneEnable = true };
             Ui.SaveColumns(config);
             Ui.Run(() => list.Load_Config());
@@ -166,7 +166,7 @@ namespace SdKp.Tests
         [Fact]
         public void Job06_ScannerTextBecomesARowAndCodesAreLookedUp()
         {
-            var list = Ui.Tray().form1;
+            var list = Ui.Tray().invoiceList;
             Ui.Run(() =>
             {
                 Ui.F<CheckBox>(list, "CB_UseScanner").Checked = true;
@@ -181,7 +181,7 @@ namespace SdKp.Tests
         [Fact]
         public void Job07_CloudSearchListsTitlesAndOpensTheTaxWindow()
         {
-            var list = Ui.Tray().form1;
+            var list = Ui.Tray().invoiceList;
             var box = Ui.F<ListBox>(list, "list_search");
             Ui.Run(() => { Ui.F<TextBox>(list, "txt_search").Text = "示例商"; Ui.F<Button>(list, "btn_search").PerformClick(); });
             Assert.Equal(0, Ui.Run(() => box.Items.Count));
@@ -220,7 +220,7 @@ namespace SdKp.Tests
                 g.DrawString("913100001234567890", new Font(FontFamily.GenericSansSerif, 40), Brushes.Black, 10, 20);
                 bmp.Save(Path.Combine(Ui.Server.FilesFolder, "buyer.png"), System.Drawing.Imaging.ImageFormat.Png);
             }
-            var list = tray.form1;
+            var list = tray.invoiceList;
             var view = Ui.F<ListView>(list, "listView_main");
             Ui.Push(ClientName(tray), "fptt", Fptt("", "", "1", "files/buyer.png"));
             Ui.Push(ClientName(tray), "fptt", Fptt("", "", "1", "files/buyer.png"));
@@ -242,14 +242,14 @@ namespace SdKp.Tests
         public void Job10_SettingsAreSavedAndSetTheListColumns()
         {
             var tray = Ui.Tray();
-            var form = Ui.Run(() => { var f = new SettingsForm(tray.form1); f.Show(); return f; });
+            var form = Ui.Run(() => { var f = new SettingsForm(tray.invoiceList); f.Show(); return f; });
             Ui.Run(() => { Ui.F<CheckBox>(form, "ck_roomCodeEnable").Checked = true; Ui.F<Button>(form, "btn_Ok").PerformClick(); });
             Assert.True(Ui.MessageShown("设置成功"));
             Assert.True((bool)Ui.Server.Stores[int.Parse(tray.disc["storeid"])].config["roomCodeEnable"]);
-            var grid = Ui.F<DataGridView>(tray.form1, "dataGridView_main");
+            var grid = Ui.F<DataGridView>(tray.invoiceList, "dataGridView_main");
             Assert.True(Ui.Run(() => grid.Columns.Cast<DataGridViewColumn>().First(x => x.DataPropertyName == "RoomCode").Visible));
 
-            var again = Ui.Run(() => { var f = new SettingsForm(tray.form1); f.Show(); return f; });
+            var again = Ui.Run(() => { var f = new SettingsForm(tray.invoiceList); f.Show(); return f; });
             Assert.True(Ui.Run(() => Ui.F<CheckBox>(again, "ck_roomCodeEnable").Checked));
             Ui.Run(() => Ui.F<Button>(again, "btn_reset").PerformClick());
             Assert.False(Ui.Run(() => Ui.F<CheckBox>(again, "ck_roomCodeEnable").Checked));
@@ -381,9 +381,9 @@ namespace SdKp.Tests
             var field = typeof(IconForm).GetField("Client", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
             var before = field.GetValue(null);
             Ui.Run(() => Ui.Call(tray, "Mi_reconnect_Click", tray, EventArgs.Empty));
-            Assert.True(Ui.WaitFor(() => field.GetValue(null) != before && ((ChatClient1)field.GetValue(null)).form1.chatClient1Connected));
+            Assert.True(Ui.WaitFor(() => field.GetValue(null) != before && ((ChatClient1)field.GetValue(null)).invoiceList.chatClient1Connected));
             Ui.Push(ClientName(tray), "fptt", Fptt("重连后公司", "91310000MA1K000002"));
-            Assert.True(Ui.WaitFor(() => tray.form1.dataList.Values.Any(x => x[1] == "重连后公司")));
+            Assert.True(Ui.WaitFor(() => tray.invoiceList.dataList.Values.Any(x => x[1] == "重连后公司")));
         }
 
         [Fact]
@@ -391,7 +391,7 @@ namespace SdKp.Tests
         {
             var tray = Ui.Tray();
             Ui.Push(ClientName(tray), "fptt", Fptt("退出前公司", "91310000MA1K000003"));
-            Assert.True(Ui.WaitFor(() => tray.form1.dataList.Count == 1));
+            Assert.True(Ui.WaitFor(() => tray.invoiceList.dataList.Count == 1));
             int loops = Ui.Loops;
             Ui.Run(() => Ui.Call(tray, "mi_exit_Click", tray, EventArgs.Empty));
             Ui.WaitForRestart(loops);
@@ -399,7 +399,7 @@ namespace SdKp.Tests
             Assert.Contains("退出前公司", File.ReadAllText(bat));
 
             var next = Ui.Tray();
-            Assert.True(Ui.WaitFor(() => next.form1.dataList.Values.Any(x => x[1] == "退出前公司")));
+            Assert.True(Ui.WaitFor(() => next.invoiceList.dataList.Values.Any(x => x[1] == "退出前公司")));
             File.Delete(bat);
         }
 
@@ -435,9 +435,9 @@ namespace SdKp.Tests
             var started = new System.Threading.EventWaitHandle(false, System.Threading.EventResetMode.AutoReset);
             Ui.ProgramType.GetField("ProgramStarted").SetValue(null, started);
             var tray = Ui.Tray();
-            Ui.Run(() => tray.form1.Hide());
+            Ui.Run(() => tray.invoiceList.Hide());
             started.Set();
-            Assert.True(Ui.WaitFor(() => tray.form1.Visible));
+            Assert.True(Ui.WaitFor(() => tray.invoiceList.Visible));
         }
     }
 }

@@ -62,7 +62,7 @@ namespace SdKp.Tests
         {
             Ui.Register("661234567890-1-2");
             var tray = Ui.Run(() => { var f = new IconForm(); f.Show(); return f; });
-            Assert.True(Ui.WaitFor(() => tray.form1.Visible));
+            Assert.True(Ui.WaitFor(() => tray.invoiceList.Visible));
             Assert.Equal("661234567890-1-2", BCode.Get());
 
             var store = Ui.Server.Stores[new BStores().Storeid()];
@@ -84,7 +84,7 @@ namespace SdKp.Tests
         [Fact]
         public void ScannerFormatsBecomeRows()
         {
-            var list = Ui.Tray().form1;
+            var list = Ui.Tray().invoiceList;
             string[] Scan(string text)
             {
                 Ui.Run(() => Ui.Call(list, "Scanner_Process", text));
@@ -105,7 +105,7 @@ namespace SdKp.Tests
         [Fact]
         public void SameBuyerWithinOneSecondIsDroppedAndImageEntriesGetACaption()
         {
-            var list = Ui.Tray().form1;
+            var list = Ui.Tray().invoiceList;
             string Entry(string name, string tax, string mode = "0", string values = "[]") =>
                 Newtonsoft.Json.JsonConvert.SerializeObject(new[] { mode == "1" ? "files/none.png" : "", name, tax, "", "", "", "", mode, values });
             list.updateFpEnd(Entry("甲公司", "9131"));
@@ -128,7 +128,7 @@ namespace SdKp.Tests
         public void ListWidthGrowsByTheVisibleOptionalColumns()
         {
             var tray = Ui.Tray();
-            var list = tray.form1;
+            var list = tray.invoiceList;
             var grid = Ui.F<DataGridView>(list, "dataGridView_main");
             DataGridViewColumn Column(string name) => grid.Columns.Cast<DataGridViewColumn>().First(x => x.DataPropertyName == name);
             // The server's column settings, loaded as the tray loads them.

@@ -229,8 +229,8 @@ namespace SdKp.Tests
             while (Messages.TryDequeue(out _)) { }
             var tray = Run(() => { var f = new IconForm(); f.Show(); return f; });
             // The sound sits in the start folder, which for tests is this folder, not the test host's.
-            F<System.Media.SoundPlayer>(tray.form1, "player").SoundLocation = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "resources", "msg.wav");
-            WaitFor(() => tray.form1.Visible && tray.form1.iconForm != null && (bool)Field(tray.form1, "chatClient1Connected"));
+            F<System.Media.SoundPlayer>(tray.invoiceList, "player").SoundLocation = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "resources", "msg.wav");
+            WaitFor(() => tray.invoiceList.Visible && tray.invoiceList.iconForm != null && (bool)Field(tray.invoiceList, "chatClient1Connected"));
             return tray;
         }
     }
