@@ -38,7 +38,7 @@ namespace RALSAFEN.SdKp.Client
             this.panel_header = new System.Windows.Forms.Panel();
             this.btn_add = new System.Windows.Forms.Button();
             this.lbl_tip1 = new System.Windows.Forms.Label();
-            this.panel_contaiter = new System.Windows.Forms.Panel();
+            this.panel_container = new System.Windows.Forms.Panel();
             this.dataGridView_main = new System.Windows.Forms.DataGridView();
             this.ColId = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.ColName = new System.Windows.Forms.DataGridViewTextBoxColumn();
@@ -47,7 +47,7 @@ namespace RALSAFEN.SdKp.Client
             this.bindingSource_main = new System.Windows.Forms.BindingSource(this.components);
             this.panel1.SuspendLayout();
             this.panel_header.SuspendLayout();
-            this.panel_contaiter.SuspendLayout();
+            this.panel_container.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.dataGridView_main)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.bindingSource_main)).BeginInit();
             this.SuspendLayout();
@@ -94,14 +94,14 @@ namespace RALSAFEN.SdKp.Client
             this.lbl_tip1.TabIndex = 1;
             this.lbl_tip1.Text = "正在查询已绑定的数据...";
             // 
-            // panel_contaiter
+            // panel_container
             // 
-            this.panel_contaiter.Controls.Add(this.dataGridView_main);
-            this.panel_contaiter.Location = new System.Drawing.Point(0, 36);
-            this.panel_contaiter.Margin = new System.Windows.Forms.Padding(4);
-            this.panel_contaiter.Name = "panel_contaiter";
-            this.panel_contaiter.Size = new System.Drawing.Size(512, 292);
-            this.panel_contaiter.TabIndex = 1;
+            this.panel_container.Controls.Add(this.dataGridView_main);
+            this.panel_container.Location = new System.Drawing.Point(0, 36);
+            this.panel_container.Margin = new System.Windows.Forms.Padding(4);
+            this.panel_container.Name = "panel_container";
+            this.panel_container.Size = new System.Drawing.Size(512, 292);
+            this.panel_container.TabIndex = 1;
             // 
             // dataGridView_main
             // 
@@ -149,7 +149,7 @@ namespace RALSAFEN.SdKp.Client
             this.dataGridView_main.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
             this.dataGridView_main.Size = new System.Drawing.Size(512, 292);
             this.dataGridView_main.TabIndex = 0;
-            this.dataGridView_main.CellContentClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.advancedDataGridView_main_CellContentClick);
+            this.dataGridView_main.CellContentClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dataGridView_main_CellContentClick);
             // 
             // ColId
             // 
@@ -206,7 +206,7 @@ namespace RALSAFEN.SdKp.Client
             this.AutoScaleDimensions = new System.Drawing.SizeF(8F, 15F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(512, 328);
-            this.Controls.Add(this.panel_contaiter);
+            this.Controls.Add(this.panel_container);
             this.Controls.Add(this.panel1);
             this.Margin = new System.Windows.Forms.Padding(4);
             this.MinimumSize = new System.Drawing.Size(527, 238);
@@ -219,7 +219,7 @@ namespace RALSAFEN.SdKp.Client
             this.panel1.ResumeLayout(false);
             this.panel_header.ResumeLayout(false);
             this.panel_header.PerformLayout();
-            this.panel_contaiter.ResumeLayout(false);
+            this.panel_container.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.dataGridView_main)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.bindingSource_main)).EndInit();
             this.ResumeLayout(false);
@@ -228,7 +228,7 @@ namespace RALSAFEN.SdKp.Client
         #endregion
 
         private System.Windows.Forms.Panel panel1;
-        private System.Windows.Forms.Panel panel_contaiter;
+        private System.Windows.Forms.Panel panel_container;
         private System.Windows.Forms.BindingSource bindingSource_main;
         private System.Windows.Forms.DataGridView dataGridView_main;
         private System.Windows.Forms.Panel panel_header;

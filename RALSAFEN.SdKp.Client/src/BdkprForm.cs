@@ -137,12 +137,12 @@ namespace RALSAFEN.SdKp.Client
         {
             BdKprAddForm bdkpradd = new BdKprAddForm();
             // The dialog result is ignored. The list is always reloaded from the server.
-            DialogResult bdkpr_addres = bdkpradd.ShowDialog();
+            bdkpradd.ShowDialog();
             bdkpradd.Dispose();
             // 重新加载数据
             LoadDataKpr(true);
         }
-        private void advancedDataGridView_main_CellContentClick(object sender, DataGridViewCellEventArgs e)
+        private void dataGridView_main_CellContentClick(object sender, DataGridViewCellEventArgs e)
         {
             // 触发绑定/解绑
             if (e.RowIndex > -1 && dataGridView_main.Columns[e.ColumnIndex] is DataGridViewButtonColumn)
@@ -228,7 +228,6 @@ namespace RALSAFEN.SdKp.Client
 
         private void bindingSource_main_ListChanged(object sender, ListChangedEventArgs e)
         {
-            int bs_count = bindingSource_main.List.Count;
         }
     }
 }

@@ -211,7 +211,7 @@ namespace RALSAFEN.SdKp.Client
             this.dataGridView_main.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
             this.dataGridView_main.Size = new System.Drawing.Size(701, 355);
             this.dataGridView_main.TabIndex = 0;
-            this.dataGridView_main.CellContentClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.advancedDataGridView_main_CellContentClick);
+            this.dataGridView_main.CellContentClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dataGridView_main_CellContentClick);
             this.dataGridView_main.Click += new System.EventHandler(this.dataGridView_main_Click);
             // 
             // Col_Id
@@ -553,7 +553,7 @@ namespace RALSAFEN.SdKp.Client
             this.list_search.Name = "list_search";
             this.list_search.Size = new System.Drawing.Size(357, 169);
             this.list_search.TabIndex = 0;
-            this.list_search.Click += new System.EventHandler(this.lbox_search_Click);
+            this.list_search.Click += new System.EventHandler(this.list_search_Click);
             this.list_search.DrawItem += new System.Windows.Forms.DrawItemEventHandler(this.list_search_DrawItem);
             this.list_search.MeasureItem += new System.Windows.Forms.MeasureItemEventHandler(this.list_search_MeasureItem);
             // 

@@ -50,7 +50,7 @@ namespace RALSAFEN.SdKp.Client
         /// 用于保存每一列的排序信息
         /// </summary>
         private SortedDictionary<int, string> invoice_sortsaved = new SortedDictionary<int, string>();
-        private Thread sCanThread;
+        private Thread scanThread;
         private InputState inputState = new InputState();
         /// <summary>
         /// Input that is all digits or an http(s) URL is sent to the server for lookup instead of
@@ -84,7 +84,7 @@ namespace RALSAFEN.SdKp.Client
                 return txt;
             };
             //启动线程
-            sCanThread = new Thread(() =>
+            scanThread = new Thread(() =>
             {
                 while (true)
                 {
@@ -112,7 +112,7 @@ namespace RALSAFEN.SdKp.Client
 
             })
             { IsBackground = true };
-            sCanThread.Start();
+            scanThread.Start();
         }
 
         public IconForm iconForm { get; set; }
@@ -151,7 +151,7 @@ namespace RALSAFEN.SdKp.Client
                 // above zero.
                 if (c_json.success && c_json.data != null && c_json.data.storeid > 0)
                 {
-                    updateDataGiew(
+                    updateDataGridView(
                         c_json.data.phoneEnable,
                         c_json.data.orderCodeEnable,
                         c_json.data.roomCodeEnable,
@@ -353,7 +353,7 @@ namespace RALSAFEN.SdKp.Client
 
                         // Must come after the loop, because Col_Id is a text column bound to Id
                         // and the loop has already written DBNull or a field value into it.
-                        dr["Id"] = id; ;
+                        dr["Id"] = id;
                         var now = DateTime.Now;
 
                         // The stamp goes last, so the duplicate check and dataList see it as the
@@ -452,7 +452,7 @@ namespace RALSAFEN.SdKp.Client
         /// <summary>
         /// 更新发票抬头表格的列显示隐藏情况
         /// </summary>
-        public void updateDataGiew(
+        public void updateDataGridView(
             bool phoneEnable/**手机号* */,
             bool orderCodeEnable/**订单号* */,
             bool roomCodeEnable/**房间号* */,
@@ -543,7 +543,7 @@ namespace RALSAFEN.SdKp.Client
 
         }
 
-        private void advancedDataGridView_main_CellContentClick(object sender, DataGridViewCellEventArgs e)
+        private void dataGridView_main_CellContentClick(object sender, DataGridViewCellEventArgs e)
         {
             // RowIndex -1 is the header row. The grid row index is used as the table row index,
             // which holds while the rows are not sorted, and no column here sorts on click.
@@ -603,7 +603,6 @@ namespace RALSAFEN.SdKp.Client
 
         private void bindingSource_main_ListChanged(object sender, ListChangedEventArgs e)
         {
-            int count = bindingSource_main.List.Count;
         }
 
         private void Btn_search_Click(object sender, EventArgs e)
@@ -615,7 +614,7 @@ namespace RALSAFEN.SdKp.Client
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void lbox_search_Click(object sender, EventArgs e)
+        private void list_search_Click(object sender, EventArgs e)
         {
             this.panel_search.Visible = false;
             int index = this.list_search.SelectedIndex;
@@ -646,7 +645,6 @@ namespace RALSAFEN.SdKp.Client
         {
             // Keys shorter than 4 characters send no request.
             if (string.IsNullOrEmpty(searchKey) || searchKey.Length < 4) return;
-            var dic = new Dictionary<string, string>() { { "keyword", searchKey } };
             var result = WebApi.Get<List<TitleInfoDto>>(System.Configuration.ConfigurationManager.AppSettings["TitleSearchUrl"] + Uri.EscapeDataString(searchKey), null);
             this.panel_search.Visible = true;
             if (result == null || result.Count == 0)
@@ -769,7 +767,6 @@ namespace RALSAFEN.SdKp.Client
             var hitTest = this.listView_main.HitTest(e.X, e.Y);
             if (hitTest.Item != null)
             {
-                string data = hitTest.Item.Text;
                 if (this._ParsingForm == null)
                 {
                     this._ParsingForm = new TxtParsing(this.iconForm);
@@ -865,7 +862,7 @@ namespace RALSAFEN.SdKp.Client
 
         private void Scanner_Process(string value)
         {
-            void fu(string[] dataArray)
+            void addRow(string[] dataArray)
             {
                 // The scanner thread and the server reply reach here off the UI thread, while the
                 // table is bound to the grid and dataList is shared with updateFpEnd.
@@ -893,7 +890,7 @@ namespace RALSAFEN.SdKp.Client
             {
                 TXT_Scanner_Server(value, (dataArray) =>
                 {
-                    fu(dataArray);
+                    addRow(dataArray);
                 });
             }
             else
@@ -904,7 +901,7 @@ namespace RALSAFEN.SdKp.Client
                 if (txtArray.Length > 4)
                 {
                     var scanner_format1 = new string[] { null, txtArray[0], txtArray[1], txtArray[2], txtArray[3], txtArray[4], txtArray.Length > 5 ? txtArray[5] : string.Empty };
-                    fu(scanner_format1);
+                    addRow(scanner_format1);
                     return;
                 }
                 // With four fields, the third splits into address and phone, and the fourth into
@@ -914,7 +911,7 @@ namespace RALSAFEN.SdKp.Client
                     var tb = txtArray[2].Split(' ');
                     var yhid = txtArray[3].Split(' ');
                     var scanner_format2 = new string[] { null, txtArray[0], txtArray[1], tb[0], tb.Length > 1 ? tb[1] : string.Empty, yhid[0], yhid.Length > 1 ? yhid[1] : string.Empty };
-                    fu(scanner_format2);
+                    addRow(scanner_format2);
                     return;
                 }
                 // A single field made only of characters in the 一-龥 range becomes a name-only
@@ -922,13 +919,13 @@ namespace RALSAFEN.SdKp.Client
                 if (Regex.IsMatch(txtArray[0], @"^[一-龥]+$"))
                 {
                     var scanner_format3 = new string[] { null, txtArray[0], string.Empty, string.Empty, string.Empty, string.Empty, string.Empty };
-                    fu(scanner_format3);
+                    addRow(scanner_format3);
                     return;
                 }
 
                 TXT_Scanner_Server(value, (dataArray) =>
                 {
-                    fu(dataArray);
+                    addRow(dataArray);
                 });
             }
         }

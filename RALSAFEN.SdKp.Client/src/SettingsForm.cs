@@ -190,7 +190,7 @@ namespace RALSAFEN.SdKp.Client
 
                             // Only the show flags are passed on to the list. Prompts and required
                             // flags are not.
-                            _list.updateDataGiew(
+                            _list.updateDataGridView(
                                 ck_phoneEnable.Checked,
                                 ck_orderCodeEnable.Checked,
                                 ck_roomCodeEnable.Checked,

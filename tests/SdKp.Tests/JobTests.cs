@@ -28,7 +28,7 @@ namespace SdKp.Tests
         private static void Click(DataGridView grid, string text, int row)
         {
             var column = grid.Columns.OfType<DataGridViewButtonColumn>().First(x => x.Text == text);
-            Ui.Call(grid.FindForm(), "advancedDataGridView_main_CellContentClick", grid, new DataGridViewCellEventArgs(column.Index, row));
+            Ui.Call(grid.FindForm(), "dataGridView_main_CellContentClick", grid, new DataGridViewCellEventArgs(column.Index, row));
         }
 
         [Fact]
@@ -187,7 +187,7 @@ namespace SdKp.Tests
             Assert.Equal(0, Ui.Run(() => box.Items.Count));
             Ui.Run(() => { Ui.F<TextBox>(list, "txt_search").Text = "示例商贸"; Ui.F<Button>(list, "btn_search").PerformClick(); });
             Assert.Equal(new[] { "上海示例商贸有限公司" }, Ui.Run(() => box.Items.Cast<object>().Select(x => x.ToString()).ToArray()));
-            Ui.Run(() => { box.SelectedIndex = 0; Ui.Call(list, "lbox_search_Click", box, EventArgs.Empty); });
+            Ui.Run(() => { box.SelectedIndex = 0; Ui.Call(list, "list_search_Click", box, EventArgs.Empty); });
             var tax = Ui.Run(() => Application.OpenForms.OfType<TaxForm>().Last());
             Assert.Equal("91310000MA1K000001", Ui.Run(() => Ui.Control<TextBox>(tax, "txt_taxCode").Text));
         }
