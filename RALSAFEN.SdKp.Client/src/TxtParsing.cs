@@ -42,7 +42,7 @@ namespace RALSAFEN.SdKp.Client
         {
             // Template for DeserializeAnonymousType; the reply is read into these six string
             // fields by name.
-            var anonymousTypeObject3 = new
+            var parsed = new
             {
                 name = string.Empty,
                 ein = string.Empty,
@@ -58,13 +58,13 @@ namespace RALSAFEN.SdKp.Client
             {
                 string strContext = WebApi.Post(WebApi.HttpServerUrl + "storeapi/parsing", parameters);
                 // An empty reply deserializes to null and keeps the empty fields.
-                anonymousTypeObject3 = JsonConvert.DeserializeAnonymousType(strContext, anonymousTypeObject3) ?? anonymousTypeObject3;
+                parsed = JsonConvert.DeserializeAnonymousType(strContext, parsed) ?? parsed;
             }
             catch
             {
                 // Any failure of the request or the JSON leaves all fields empty, so the form
                 // shows blank values and the error label below.
-                anonymousTypeObject3 = new
+                parsed = new
                 {
                     name = string.Empty,
                     ein = string.Empty,
@@ -75,7 +75,7 @@ namespace RALSAFEN.SdKp.Client
                 };
             }
             // Submit is enabled only when a tax number came back; a name alone is not enough.
-            if (string.IsNullOrEmpty(anonymousTypeObject3.ein))
+            if (string.IsNullOrEmpty(parsed.ein))
             {
                 // A submit may have left its own text and colour on the label.
                 lab_err.Text = "解析失败，无效文本！";
@@ -87,12 +87,12 @@ namespace RALSAFEN.SdKp.Client
                 btn_Ok.Enabled = true;
             }
             // The ?? guards cover fields the reply sets to null.
-            txt_unit.Text = anonymousTypeObject3.name ?? string.Empty;
-            txt_taxCode.Text = anonymousTypeObject3.ein ?? string.Empty;
-            txt_address.Text = anonymousTypeObject3.address ?? string.Empty;
-            txt_phone.Text = anonymousTypeObject3.phone ?? string.Empty;
-            txt_bank.Text = anonymousTypeObject3.bank ?? string.Empty;
-            txt_bankCode.Text = anonymousTypeObject3.bankaccount ?? string.Empty;
+            txt_unit.Text = parsed.name ?? string.Empty;
+            txt_taxCode.Text = parsed.ein ?? string.Empty;
+            txt_address.Text = parsed.address ?? string.Empty;
+            txt_phone.Text = parsed.phone ?? string.Empty;
+            txt_bank.Text = parsed.bank ?? string.Empty;
+            txt_bankCode.Text = parsed.bankaccount ?? string.Empty;
             panel_mask.Visible = false;
         }
         protected override void WndProc(ref Message m)
@@ -148,7 +148,7 @@ namespace RALSAFEN.SdKp.Client
             {
                 int resizeW = imgW + distance;
                 // Height follows width by the same ratio, so the box keeps its aspect ratio.
-                int resizeH = Convert.ToInt32(imgH * ((double)resizeW / (double)imgW));
+                int resizeH = Convert.ToInt32(imgH * ((double)resizeW / imgW));
                 int boxW = img_view.Parent.Width;
                 int boxH = img_view.Parent.Height;
                 // Zooming never makes the box smaller than its parent in either dimension; it
@@ -188,7 +188,7 @@ namespace RALSAFEN.SdKp.Client
                         int oldW = (location.X - old.X) * 2;
                         int oldH = (location.Y - old.Y) * 2;
                         int newW = oldW + distance;
-                        int newH = Convert.ToInt32(oldH * ((double)newW / (double)oldW));
+                        int newH = Convert.ToInt32(oldH * ((double)newW / oldW));
                         newImgLocation = new Point(oldW / 2 - newW / 2 + old.X, oldH / 2 - newH / 2 + old.Y);
                     }
                 }
@@ -420,16 +420,16 @@ namespace RALSAFEN.SdKp.Client
         /// <summary>
         /// Baidu OCR解析
         /// </summary>
-        /// <param name="macth"></param>
-        private void Baidu_Ocr(Func<Dictionary<string, string>, string> macth)
+        /// <param name="match"></param>
+        private void Baidu_Ocr(Func<Dictionary<string, string>, string> match)
         {
             try
             {
                 // The callback fills parameters and returns the raw reply. An empty or unreadable
                 // reply ends in the catch below, which hides the overlay.
                 Dictionary<string, string> parameters = new();
-                string strContext = macth.Invoke(parameters);
-                var anonymousTypeObject = new
+                string strContext = match.Invoke(parameters);
+                var reply = new
                 {
                     success = false,
                     message = string.Empty,
@@ -440,13 +440,13 @@ namespace RALSAFEN.SdKp.Client
                         words_result = new List<WordsItem>()
                     }
                 };
-                anonymousTypeObject = JsonConvert.DeserializeAnonymousType(strContext, anonymousTypeObject);
-                if (anonymousTypeObject.success && anonymousTypeObject.data != null)
+                reply = JsonConvert.DeserializeAnonymousType(strContext, reply);
+                if (reply.success && reply.data != null)
                 {
                     // Each recognized entry becomes one line of text. The text is shown in the
                     // input box and then parsed as if it had been typed.
                     StringBuilder sb = new();
-                    foreach (var item in anonymousTypeObject.data.words_result)
+                    foreach (var item in reply.data.words_result)
                     {
                         sb.Append(item.words).AppendLine();
                     }
@@ -536,13 +536,13 @@ namespace RALSAFEN.SdKp.Client
                     strContext = WebApi.Post(WebApi.HttpServerUrl + "storeapi/generalbasicfrombase64", parameters);
                 }
                 catch { }
-                var anonymousTypeObject = new
+                var reply = new
                 {
                     success = false,
                 };
                 // An empty reply deserializes to null, which the check below treats as failure.
-                anonymousTypeObject = JsonConvert.DeserializeAnonymousType(strContext, anonymousTypeObject);
-                if (anonymousTypeObject != null && anonymousTypeObject.success)
+                reply = JsonConvert.DeserializeAnonymousType(strContext, reply);
+                if (reply != null && reply.success)
                 {
                     return strContext;
                 }
@@ -665,7 +665,7 @@ namespace RALSAFEN.SdKp.Client
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void jqueryMenuItem_Click(object sender, EventArgs e)
+        private void enlargeMenuItem_Click(object sender, EventArgs e)
         {
             ImgInvoke(120, _Location);
         }
@@ -850,7 +850,7 @@ namespace RALSAFEN.SdKp.Client
         private ContextMenu contextMenu;
         private MenuItem pasteMenuItem;
         private MenuItem parsingMenuItem;
-        private MenuItem jqueryMenuItem;
+        private MenuItem enlargeMenuItem;
         private MenuItem minishMenuItem;
         private Image _tmpImg = null;
         private LinkLabel LblCopyBank;
@@ -909,7 +909,7 @@ namespace RALSAFEN.SdKp.Client
             pasteMenuItem = new MenuItem();
             parsingMenuItem = new MenuItem();
             minishMenuItem = new MenuItem();
-            jqueryMenuItem = new MenuItem();
+            enlargeMenuItem = new MenuItem();
             panel_mask = new Panel();
             panel_main = new Panel();
             panel_txtParsing = new Panel();
@@ -1211,7 +1211,7 @@ namespace RALSAFEN.SdKp.Client
             // 
             // contextMenu
             // 
-            contextMenu.MenuItems.AddRange(new MenuItem[] { pasteMenuItem, parsingMenuItem, minishMenuItem, jqueryMenuItem });
+            contextMenu.MenuItems.AddRange(new MenuItem[] { pasteMenuItem, parsingMenuItem, minishMenuItem, enlargeMenuItem });
             // 
             // pasteMenuItem
             // 
@@ -1234,12 +1234,12 @@ namespace RALSAFEN.SdKp.Client
             minishMenuItem.Text = "缩小";
             minishMenuItem.Click += minishMenuItem_Click;
             // 
-            // jqueryMenuItem
+            // enlargeMenuItem
             // 
-            jqueryMenuItem.Index = 3;
-            jqueryMenuItem.Shortcut = Shortcut.AltUpArrow;
-            jqueryMenuItem.Text = "放大";
-            jqueryMenuItem.Click += jqueryMenuItem_Click;
+            enlargeMenuItem.Index = 3;
+            enlargeMenuItem.Shortcut = Shortcut.AltUpArrow;
+            enlargeMenuItem.Text = "放大";
+            enlargeMenuItem.Click += enlargeMenuItem_Click;
             // 
             // panel_mask
             // 
