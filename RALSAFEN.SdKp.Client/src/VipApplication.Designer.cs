@@ -34,7 +34,7 @@ namespace RALSAFEN.SdKp.Client
             this.lab_tr = new System.Windows.Forms.Label();
             this.panel_wrap = new System.Windows.Forms.Panel();
             this.lab_err = new System.Windows.Forms.Label();
-            this.btn_Cancle = new System.Windows.Forms.Button();
+            this.btn_Cancel = new System.Windows.Forms.Button();
             this.btn_Ok = new System.Windows.Forms.Button();
             this.txt_remarks = new RALSAFEN.SdKp.Client.Api.PlaceholderTextBox();
             this.lab_content = new System.Windows.Forms.Label();
@@ -72,7 +72,7 @@ namespace RALSAFEN.SdKp.Client
             // panel_wrap
             // 
             this.panel_wrap.Controls.Add(this.lab_err);
-            this.panel_wrap.Controls.Add(this.btn_Cancle);
+            this.panel_wrap.Controls.Add(this.btn_Cancel);
             this.panel_wrap.Controls.Add(this.btn_Ok);
             this.panel_wrap.Controls.Add(this.txt_remarks);
             this.panel_wrap.Controls.Add(this.lab_content);
@@ -96,16 +96,16 @@ namespace RALSAFEN.SdKp.Client
             this.lab_err.Text = "错误信息！";
             this.lab_err.Visible = false;
             // 
-            // btn_Cancle
+            // btn_Cancel
             // 
-            this.btn_Cancle.BackColor = System.Drawing.SystemColors.Control;
-            this.btn_Cancle.Location = new System.Drawing.Point(318, 207);
-            this.btn_Cancle.Name = "btn_Cancle";
-            this.btn_Cancle.Size = new System.Drawing.Size(85, 34);
-            this.btn_Cancle.TabIndex = 6;
-            this.btn_Cancle.Text = "取消";
-            this.btn_Cancle.UseVisualStyleBackColor = false;
-            this.btn_Cancle.Click += new System.EventHandler(this.btn_Cancle_Click);
+            this.btn_Cancel.BackColor = System.Drawing.SystemColors.Control;
+            this.btn_Cancel.Location = new System.Drawing.Point(318, 207);
+            this.btn_Cancel.Name = "btn_Cancel";
+            this.btn_Cancel.Size = new System.Drawing.Size(85, 34);
+            this.btn_Cancel.TabIndex = 6;
+            this.btn_Cancel.Text = "取消";
+            this.btn_Cancel.UseVisualStyleBackColor = false;
+            this.btn_Cancel.Click += new System.EventHandler(this.btn_Cancel_Click);
             // 
             // btn_Ok
             // 
@@ -161,7 +161,7 @@ namespace RALSAFEN.SdKp.Client
         private System.Windows.Forms.Panel panel_wrap;
         private System.Windows.Forms.Label lab_content;
         private Api.PlaceholderTextBox txt_remarks;
-        private System.Windows.Forms.Button btn_Cancle;
+        private System.Windows.Forms.Button btn_Cancel;
         private System.Windows.Forms.Button btn_Ok;
         private System.Windows.Forms.Label lab_err;
     }

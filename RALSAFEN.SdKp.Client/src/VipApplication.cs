@@ -27,7 +27,7 @@ namespace RALSAFEN.SdKp.Client
         }
 
         IconForm _Form = null;
-        private void btn_Cancle_Click(object sender, EventArgs e)
+        private void btn_Cancel_Click(object sender, EventArgs e)
         {
             this.Close();
         }

@@ -65,7 +65,7 @@ namespace RALSAFEN.SdKp.Client.Api {
 
             public TextBox TxTTax { get; private set; }
 
-            public TextBox TxTAdressAndTel { get; private set; }
+            public TextBox TxTAddressAndTel { get; private set; }
 
             public TextBox TxTBankAndAccount { get; private set; }
 
@@ -114,8 +114,8 @@ namespace RALSAFEN.SdKp.Client.Api {
                                 controls.TxTName = txt;
                             } else if (controls.TxTTax == null) {
                                 controls.TxTTax = txt;
-                            } else if (controls.TxTAdressAndTel == null) {
-                                controls.TxTAdressAndTel = txt;
+                            } else if (controls.TxTAddressAndTel == null) {
+                                controls.TxTAddressAndTel = txt;
                             } else {
                                 controls.TxTBankAndAccount = txt;
                                 break;
@@ -185,7 +185,7 @@ namespace RALSAFEN.SdKp.Client.Api {
                                     controls.TxTTax = txt;
                                     break;
                                 case "com_gfdzdh":
-                                    controls.TxTAdressAndTel = txt;
+                                    controls.TxTAddressAndTel = txt;
                                     break;
                                 case "com_gfzh":
                                     controls.TxTBankAndAccount = txt;
@@ -243,8 +243,8 @@ namespace RALSAFEN.SdKp.Client.Api {
                                     controls.TxTName = txt;
                                 } else if (controls.TxTTax == null) {
                                     controls.TxTTax = txt;
-                                } else if (controls.TxTAdressAndTel == null) {
-                                    controls.TxTAdressAndTel = txt;
+                                } else if (controls.TxTAddressAndTel == null) {
+                                    controls.TxTAddressAndTel = txt;
                                 } else {
                                     controls.TxTBankAndAccount = txt;
                                     break;
@@ -301,9 +301,9 @@ namespace RALSAFEN.SdKp.Client.Api {
                         controls.TxTName.Text = GMF_MC;
                         controls.TxTTax.Focus();
                         controls.TxTTax.Text = GMF_NSRSBH;
-                        if (controls.TxTAdressAndTel != null) {
-                            controls.TxTAdressAndTel.Focus();
-                            controls.TxTAdressAndTel.Text = GMF_DZDH;
+                        if (controls.TxTAddressAndTel != null) {
+                            controls.TxTAddressAndTel.Focus();
+                            controls.TxTAddressAndTel.Text = GMF_DZDH;
                         }
                         if (controls.TxTBankAndAccount != null) {
                             controls.TxTBankAndAccount.Focus();
