@@ -65,10 +65,9 @@ namespace RALSAFEN.SdKp.Client
             // The wait never times out (-1). Because executeOnlyOnce is false, the callback runs
             // on a pool thread every time the handle is signalled, not just the first time.
             ThreadPool.RegisterWaitForSingleObject(Program.ProgramStarted, OnProgramStarted, null, -1, false);
-            Type t = typeof(NotifyIcon);
             // NotifyIcon has no public way to open its menu, so the non-public method is fetched
             // once by reflection. The result is null if the framework has no such instance method.
-            ShowContextMenuMethodInfo = t.GetMethod("ShowContextMenu", BindingFlags.Instance | BindingFlags.NonPublic);
+            ShowContextMenuMethodInfo = typeof(NotifyIcon).GetMethod("ShowContextMenu", BindingFlags.Instance | BindingFlags.NonPublic);
         }
 
         private void OnProgramStarted(object state, bool timedOut)
@@ -110,27 +109,20 @@ namespace RALSAFEN.SdKp.Client
                     string strDayAppend = days > 0 ? $"为您延期{days}天：" : "";
                     strDayAppend += endDateTime.ToString("yyyy/MM/dd") + "到期";
                     xx = xx + Environment.NewLine + strDayAppend;
-                    DialogResult dialogResult = MessageBox.Show(xx, "信息", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-                    if (dialogResult == DialogResult.OK)
-                    {
-                    }
+                    MessageBox.Show(xx, "信息", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 }, true);
             }
             else
             {
                 Invoke(new Action(()=> {
-                    DialogResult dialogResult;
                     if (r.IndexOf("Error", StringComparison.OrdinalIgnoreCase) > 0)
-                        dialogResult = MessageBox.Show(xx, "抱歉", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                        MessageBox.Show(xx, "抱歉", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     else if (r.IndexOf("Question", StringComparison.OrdinalIgnoreCase) > 0)
-                        dialogResult = MessageBox.Show(xx, "提示", MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
+                        MessageBox.Show(xx, "提示", MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
                     else if (r.IndexOf("Warning", StringComparison.OrdinalIgnoreCase) > 0)
-                        dialogResult = MessageBox.Show(xx, "警告", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                        MessageBox.Show(xx, "警告", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     else
-                        dialogResult = MessageBox.Show(xx, "信息", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-                    if (dialogResult == DialogResult.OK)
-                    {
-                    }
+                        MessageBox.Show(xx, "信息", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 }));
             }
             
@@ -641,8 +633,8 @@ namespace RALSAFEN.SdKp.Client
 
         private void Mi_sc_Click(object sender, EventArgs e)
         {
-            BuyForm czForm = new BuyForm();
-            czForm.Show();
+            BuyForm buyForm = new BuyForm();
+            buyForm.Show();
         }
 
         /// <summary>
