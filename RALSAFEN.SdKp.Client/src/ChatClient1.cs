@@ -64,7 +64,7 @@ namespace RALSAFEN.SdKp.Client
             
             // While the network reports as down, the timer stays enabled and keeps retrying every
             // 500 ms.
-            if (Api.Win32Ex.WiniNet.InternetGetConnectedState(ref d, 0))
+            if (Api.Win32Ex.WinINet.InternetGetConnectedState(ref d, 0))
             {
                 this.timer.Enabled = false;
                 if (Connection == null || Connection.State == ConnectionState.Disconnected)

@@ -362,7 +362,7 @@ namespace RALSAFEN.SdKp.Client.Api {
         /// Win32 call that reports whether the machine has an internet connection. conState
         /// receives the connection flags, and dwReserved must be 0.
         /// </summary>
-        public class WiniNet {
+        public class WinINet {
             [DllImport("wininet.dll", EntryPoint = "InternetGetConnectedState")]
             public extern static bool InternetGetConnectedState(ref int conState, int dwReserved);
         }
