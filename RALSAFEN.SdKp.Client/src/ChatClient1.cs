@@ -60,11 +60,11 @@ namespace RALSAFEN.SdKp.Client
         }
         private void ConnectionReStart()
         {
-            int d = 0;
+            int conState = 0;
             
             // While the network reports as down, the timer stays enabled and keeps retrying every
             // 500 ms.
-            if (Api.Win32Ex.WinINet.InternetGetConnectedState(ref d, 0))
+            if (Api.Win32Ex.WinINet.InternetGetConnectedState(ref conState, 0))
             {
                 this.timer.Enabled = false;
                 if (Connection == null || Connection.State == ConnectionState.Disconnected)
