@@ -216,7 +216,7 @@ namespace SdKp.StubServer
                     return new { success = true, msg = "提交成功" };
                 case "storeapi/kprlist":
                     var clerks = Clerks.Where(x => x.Storeid.ToString() == form["storeid"]).ToList();
-                    return clerks.Count == 0 ? (object)"0" : clerks;
+                    return clerks.Count == 0 ? "0" : clerks;
                 case "storeapi/kprbind":
                     var clerk = Clerks.FirstOrDefault(x => x.Storeid.ToString() == form["storeid"] && x.Uid.ToString() == form["uid"]);
                     if (clerk == null) return new { success = false };
@@ -264,7 +264,7 @@ namespace SdKp.StubServer
                     return order;
                 case "wxapi/rechargestatus":
                     int.TryParse(form["productid"], out int pid);
-                    return Orders.TryGetValue(pid, out order) && order.storeid.ToString() == form["storeid"] ? (object)order : "0";
+                    return Orders.TryGetValue(pid, out order) && order.storeid.ToString() == form["storeid"] ? order : "0";
                 case "wxapi/qrcode":
                 case "alipayapi/qrcode":
                     int.TryParse(form["productid"], out pid);
@@ -284,7 +284,7 @@ namespace SdKp.StubServer
                     return TextParser.Parse(form["txt"] ?? "");
                 case "wxapi/scantitle":
                     var buyer = FindBuyer(form["scan_text"] ?? "");
-                    return buyer == null ? (object)new { success = false } : new { success = true, data = buyer };
+                    return buyer == null ? new { success = false } : new { success = true, data = buyer };
                 case "title/sim":
                     string keyword = form["keyword"] ?? "";
                     return buyers.Where(b => ((string)b["title"]).Contains(keyword)).Select(b => new
