@@ -99,17 +99,7 @@ namespace MS.Automation
         /// </summary>
         public UIAutomation(string processName, Predicate<AutomationElement> match) : this(processName)
         {
-            _ElementExs = ElementExs.FindAll(x =>
-            {
-                try
-                {
-                    return match(x);
-                }
-                catch
-                {
-                    return false;
-                }
-            });
+            _ElementExs = Filter(match).ElementExs;
         }
 
         public AutomationElement First => At(0);
@@ -131,8 +121,8 @@ namespace MS.Automation
         }
 
         /// <summary>
-        /// Returns a new wrapper, and this one is left unchanged. As in the constructor filter, a
-        /// predicate that throws counts as no match.
+        /// Returns a new wrapper, and this one is left unchanged. A predicate that throws counts as
+        /// no match, here and in the constructor that filters through it.
         /// </summary>
         public UIAutomation Filter(Predicate<AutomationElement> match)
         {
