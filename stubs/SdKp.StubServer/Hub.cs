@@ -109,7 +109,8 @@ namespace SdKp.StubServer
         /// </summary>
         public void Drop()
         {
-            Drop(false);
+            foreach (var connection in connections.Values)
+                connection.Queue.Add(DropMarker);
         }
 
         private volatile bool closed;
@@ -119,14 +120,8 @@ namespace SdKp.StubServer
         /// </summary>
         public void Close()
         {
-            Drop(true);
-        }
-
-        private void Drop(bool close)
-        {
-            closed |= close;
-            foreach (var connection in connections.Values)
-                connection.Queue.Add(DropMarker);
+            closed = true;
+            Drop();
         }
 
         private static void Json(HttpListenerContext context, object value)
